@@ -1,0 +1,8 @@
+[System.Serializable]
+public class FactsData
+{
+    /// <summary>
+    /// Serializable holder for the body text lines.
+    /// </summary>
+    public string[] body;
+}
