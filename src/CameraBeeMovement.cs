@@ -128,11 +128,11 @@ public class CameraBeeMovement : MonoBehaviour
 		// A block with no clip restores the level's original music.
 		if (other.GetComponent<CameraMusicBlock>().musicToChangeTo == null)
 		{
-			playMusicPreLevel.ChangeBackToOriginalMusic(dontTween: false);
+			playMusicPreLevel.ChangeBackToOriginalMusic(ShouldFade: true);
 		}
 		else
 		{
-			playMusicPreLevel.ChangeToNewMusic(other.GetComponent<CameraMusicBlock>().musicToChangeTo, dontTween: true);
+			playMusicPreLevel.ChangeToNewMusic(other.GetComponent<CameraMusicBlock>().musicToChangeTo, ShouldFade: false);
 		}
 	}
 

@@ -25,12 +25,21 @@ public class FieldGuideManager : MonoBehaviour
     public string enemyKeyword = "Enemy";
     public string flowerKeyword = "Plant";
 
-    //lists of Enemies / Plants - these need to be maintained manually when expanding the list
+    //lists of Enemies / Plants - filled in Awake from the counts above
     [HideInInspector]
     public List<string> enemyKeyList = new List<string>();
 
     [HideInInspector]
     public List<string> plantKeyList = new List<string>();
+
+    private void Awake()
+    {
+        // Keys are sequential, "1" up to each maximum.
+        for (int i = 1; i <= maxAmountOfEnemies; i++)
+            enemyKeyList.Add(i.ToString());
+        for (int i = 1; i <= maxAmountOfFlowers; i++)
+            plantKeyList.Add(i.ToString());
+    }
 
 
 
@@ -192,5 +201,10 @@ public class FieldGuideManager : MonoBehaviour
 
 	public void UnlockAllFieldGuideCheat()
 	{
+		for (int i = 0; i < maxAmountOfEnemies; i++)
+			SecurePlayerPrefs.SetInt ("DictionaryObjectState" + enemyKeyword + enemyKeyList [i], 2);
+		for (int i = 0; i < maxAmountOfFlowers; i++)
+			SecurePlayerPrefs.SetInt ("DictionaryObjectState" + flowerKeyword + plantKeyList [i], 2);
+		SecurePlayerPrefs.Save ();
 	}
 }

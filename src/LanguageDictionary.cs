@@ -63,10 +63,11 @@ public class LanguageDictionary
     private TextAsset fileData;
 
     /// <summary>
-    /// fileData is never set here, so loading reads through a null reference.
+    /// Loads the shipped translation file at LanguageXMLLoader.FILE_PATH.
     /// </summary>
     public LanguageDictionary()
     {
+        fileData = new TextAsset(System.IO.File.ReadAllBytes(LanguageXMLLoader.FILE_PATH));
         LoadDictionary();
     }
 
@@ -120,6 +121,13 @@ public class LanguageDictionary
 
     public void SaveDictionary()
     {
+        // Writes every translation back to FILE_PATH as indented XML.
+        LanguageXMLLoader versionedDict = new LanguageXMLLoader();
+        versionedDict.Populate(translations);
+        System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(LanguageXMLLoader));
+        System.Xml.XmlWriterSettings settings = new System.Xml.XmlWriterSettings { Indent = true };
+        using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(LanguageXMLLoader.FILE_PATH, settings))
+            serializer.Serialize(writer, versionedDict);
     }
 
     public string GetTranslation(string _key, LanguageType _language)

@@ -84,8 +84,8 @@ public class LevelManager : MonoBehaviour
             // tutorial has never been loaded.
             if(SecurePlayerPrefs.GetInt("LoadTutorial")==0 && SecurePlayerPrefs.GetInt("SetLanguage")==1)
             {
-                // The return value is discarded, so no coroutine is started.
-                GoToTutorialDelay();
+                // Waits briefly, then plays the intro and loads the tutorial.
+                StartCoroutine(GoToTutorialDelay());
             }
            
         }
@@ -188,7 +188,7 @@ public class LevelManager : MonoBehaviour
             cutsceneName = "outro";
         if (isBilingual)
         {
-            if (GameSettings.Instance.ActiveLanguage == Language.English)
+            if (GameSettings.Instance.ActiveLanguage == LanguageType.English)
                 language = "EN";
             else
                 language = "FR";
@@ -476,6 +476,10 @@ public class LevelManager : MonoBehaviour
 
     public void SetUnlockAllLevelsCheat(bool AreLevelsUnlocked)
     {
+        for (int i = 1; i <= maxLevelsInGame - levelStartOffset; i++)
+            SecurePlayerPrefs.SetInt("Level" + i.ToString() + "Unlocked", AreLevelsUnlocked ? 1 : 0);
+        SecurePlayerPrefs.Save();
+        RefreshAllButton();
     }
 
     private void OnApplicationQuit()

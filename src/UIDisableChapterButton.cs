@@ -1,0 +1,11 @@
+// Chapter button: a locked chapter can't be pressed.
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIDisableChapterButton : MonoBehaviour
+{
+    public void SetChapterLock(bool IsLocked)
+    {
+        GetComponent<Button>().interactable = !IsLocked;
+    }
+}

@@ -1,0 +1,10 @@
+// Game over screen: shows or hides its canvas.
+using UnityEngine;
+
+public class UIGameOverScreen : MonoBehaviour
+{
+    public void SetUIGameOver(bool IsGameOver)
+    {
+        GetComponent<Canvas>().enabled = IsGameOver;
+    }
+}

@@ -1,0 +1,14 @@
+// Level start canvas: shows the level title, or the "tap to play" text after a restart.
+using UnityEngine;
+
+public class UILevelStartDisplay : MonoBehaviour
+{
+    public GameObject levelTitle;
+    public GameObject tapScreenText;
+
+    public void SetTapScreenType(bool ShowLevelTitle)
+    {
+        levelTitle.SetActive(ShowLevelTitle);
+        tapScreenText.SetActive(!ShowLevelTitle);
+    }
+}

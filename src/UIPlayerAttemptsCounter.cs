@@ -1,0 +1,55 @@
+// Lives counter: one icon per life left, or the unlimited-lives graphic in their place.
+using UnityEngine;
+
+public class UIPlayerAttemptsCounter : MonoBehaviour
+{
+    public GameObject[] lifeIcons;
+    public GameObject unlimitedGraphic;
+
+    private int livesShown = 0;
+
+    public void SetLives(int Lives)
+    {
+        livesShown = Lives;
+        if (livesShown > lifeIcons.Length)
+            livesShown = lifeIcons.Length;
+
+        for (int i = 0; i < lifeIcons.Length; i++)
+        {
+            lifeIcons[i].SetActive(i < livesShown);
+        }
+
+        if (unlimitedGraphic != null)
+            unlimitedGraphic.SetActive(false);
+    }
+
+    /// <summary>
+    /// Plays the last shown icon's "RemoveLife" trigger, when it has an Animator, and hides it.
+    /// </summary>
+    public void RemoveLifeWithAnimation()
+    {
+        if (livesShown <= 0)
+            return;
+
+        livesShown -= 1;
+        GameObject lifeIcon = lifeIcons[livesShown];
+
+        Animator animator = lifeIcon.GetComponent<Animator>();
+        if (animator != null)
+            animator.SetTrigger("RemoveLife");
+
+        lifeIcon.SetActive(false);
+    }
+
+    public void SetUnlimitedGraphic()
+    {
+        livesShown = 0;
+
+        for (int i = 0; i < lifeIcons.Length; i++)
+        {
+            lifeIcons[i].SetActive(false);
+        }
+
+        unlimitedGraphic.SetActive(true);
+    }
+}

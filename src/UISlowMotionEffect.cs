@@ -1,0 +1,11 @@
+// Slow-motion vignette: turns the Image on this object on or off.
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UISlowMotionEffect : MonoBehaviour
+{
+    public void SetEffect(bool IsOn)
+    {
+        GetComponent<Image>().enabled = IsOn;
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for UnityEngine.Handheld, the device's video player: it logs the movie it would play.
+namespace UnityEngine;
+
+public enum FullScreenMovieControlMode { Full = 0, Minimal = 1, CancelOnInput = 2, Hidden = 3 }
+
+public static class Handheld
+{
+    public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode)
+    {
+        Debug.Log("Handheld.PlayFullScreenMovie: " + path);
+        return true;
+    }
+}

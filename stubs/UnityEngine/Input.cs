@@ -1,0 +1,52 @@
+// Stand-in for UnityEngine.Input: keys that the engine's PressKey presses for one frame and releases the next.
+using System.Collections.Generic;
+
+namespace UnityEngine;
+
+public enum KeyCode
+{
+    None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+    A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+}
+
+public static class Input
+{
+    static readonly HashSet<KeyCode> queued = new HashSet<KeyCode>();
+    static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
+    static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
+    static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+    static readonly HashSet<KeyCode> fixedDown = new HashSet<KeyCode>();
+    static readonly HashSet<KeyCode> fixedUp = new HashSet<KeyCode>();
+
+    // Inside FixedUpdate a press or release shows in the first fixed step at or after its frame.
+    public static bool GetKeyDown(KeyCode key) { return (Engine.inFixedStep ? fixedDown : down).Contains(key); }
+    public static bool GetKeyUp(KeyCode key) { return (Engine.inFixedStep ? fixedUp : up).Contains(key); }
+    public static bool GetKey(KeyCode key) { return held.Contains(key); }
+
+    internal static void Press(KeyCode key) { queued.Add(key); }
+
+    internal static void NewFrame()
+    {
+        up.Clear();
+        up.UnionWith(held);
+        held.Clear();
+        held.UnionWith(queued);
+        down.Clear();
+        down.UnionWith(queued);
+        queued.Clear();
+        fixedDown.UnionWith(down);
+        fixedUp.UnionWith(up);
+    }
+
+    internal static void FixedStepDone()
+    {
+        fixedDown.Clear();
+        fixedUp.Clear();
+    }
+
+    internal static void Reset()
+    {
+        foreach (var set in new[] { queued, down, up, held, fixedDown, fixedUp })
+            set.Clear();
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for UnityEngine.Screen: the screen size in pixels and the orientation settings.
+namespace UnityEngine;
+
+public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+
+public static class Screen
+{
+    public static int width { get; set; } = 1920;
+    public static int height { get; set; } = 1080;
+    public static ScreenOrientation orientation { get; set; } = ScreenOrientation.AutoRotation;
+    public static bool autorotateToPortrait { get; set; } = true;
+    public static bool autorotateToPortraitUpsideDown { get; set; } = true;
+}

@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.SpriteRenderer: records the sprite, colour and flip.
+namespace UnityEngine;
+
+public class SpriteRenderer : Renderer
+{
+    public Sprite sprite { get; set; }
+    public Color color { get; set; } = Color.white;
+    public bool flipX { get; set; }
+    public bool flipY { get; set; }
+}

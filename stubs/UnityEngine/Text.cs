@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.UI.Text: records the text shown.
+namespace UnityEngine.UI;
+
+public class Text : Graphic
+{
+    public string text { get; set; } = "";
+}
