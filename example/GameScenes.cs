@@ -22,6 +22,9 @@ public static class GameScenes
     // LevelManager.menuLevelsStart: levels 2 and 3 may show behind the menu.
     public const int MenuLevelsStart = 5;
 
+    // SocialManager.disableSocial, the Inspector value of every scene's SocialManager.
+    public static bool DisableSocial;
+
     internal static GameObject beePrefab;
     internal static GameObject levelButtonPrefab;
     internal static GameObject splashPrefab;

@@ -14,6 +14,15 @@ public static class Program
         Directory.CreateDirectory(saveDir);
         Application.persistentDataPath = saveDir;
 
+        // The device's screen (GAME_SCREEN=WIDTHxHEIGHT) and the social switch (GAME_DISABLE_SOCIAL=1).
+        string[] screen = (Environment.GetEnvironmentVariable("GAME_SCREEN") ?? "").Split('x');
+        if (screen.Length == 2)
+        {
+            Screen.width = int.Parse(screen[0]);
+            Screen.height = int.Parse(screen[1]);
+        }
+        GameScenes.DisableSocial = Environment.GetEnvironmentVariable("GAME_DISABLE_SOCIAL") == "1";
+
         GameScenes.Register();
         Engine.LoadFirstScene();
 

@@ -30,8 +30,10 @@ public static class SharedObjects
         if (withGameManager)
         {
             GameObject social = GameScenes.New("SocialManager");
-            SocialManagerAndroid android = social.AddComponent<SocialManagerAndroid>();
-            social.AddComponent<SocialManager>().socialManagerAndroid = android;
+            // SocialManager first, so "call SocialManager ..." reaches the front, not the bridge.
+            SocialManager socialManager = social.AddComponent<SocialManager>();
+            socialManager.socialManagerAndroid = social.AddComponent<SocialManagerAndroid>();
+            socialManager.disableSocial = GameScenes.DisableSocial;
             GameScenes.New("AchievementManager").AddComponent<AchievementManager>();
 
             playerManager = GameScenes.New("PlayerManager").AddComponent<PlayerManager>();

@@ -6,11 +6,12 @@ public class SocialManagerAndroid : MonoBehaviour
 {
     private const string PLAYER_NAME = "LocalPlayer";
 
-    private bool isLoggedIn;
-    private int currentLevel = -1;
-    private Dictionary<string, float> achievementProgress = new Dictionary<string, float>();
-    private HashSet<string> unlockedAchievements = new HashSet<string>();
-    private SortedDictionary<int, int> bestScores = new SortedDictionary<int, int>();
+    // The platform's state outlives scenes, as the signed-in player and their records do on a device.
+    private static bool isLoggedIn;
+    private static int currentLevel = -1;
+    private static Dictionary<string, float> achievementProgress = new Dictionary<string, float>();
+    private static HashSet<string> unlockedAchievements = new HashSet<string>();
+    private static SortedDictionary<int, int> bestScores = new SortedDictionary<int, int>();
 
     public void InitStart()
     {
