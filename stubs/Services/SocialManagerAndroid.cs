@@ -31,8 +31,18 @@ public class SocialManagerAndroid : MonoBehaviour
         return isLoggedIn;
     }
 
+    // Like the platform, nothing is recorded for a player who is not signed in.
+    private static bool SignedIn(string what)
+    {
+        if (!isLoggedIn)
+            Debug.Log("Play Games: not signed in, " + what + " not sent");
+        return isLoggedIn;
+    }
+
     public void UnlockAchievement(string achievementId)
     {
+        if (!SignedIn("achievement " + achievementId))
+            return;
         unlockedAchievements.Add(achievementId);
         Debug.Log("Play Games: achievement " + achievementId + " unlocked");
     }
@@ -42,6 +52,8 @@ public class SocialManagerAndroid : MonoBehaviour
     /// </summary>
     public void UnlockIncrementalAchievement(string achievementId, float amountToIncreaseBy, float total)
     {
+        if (!SignedIn("achievement " + achievementId))
+            return;
         float progress;
         achievementProgress.TryGetValue(achievementId, out progress);
         progress = System.Math.Min(progress + amountToIncreaseBy, total);
@@ -56,6 +68,8 @@ public class SocialManagerAndroid : MonoBehaviour
     /// </summary>
     public void OnAddScoreToLeaderBorad(int level, int score)
     {
+        if (!SignedIn("level " + level + " score"))
+            return;
         currentLevel = level;
         int best;
         if (!bestScores.TryGetValue(level, out best) || score > best)
