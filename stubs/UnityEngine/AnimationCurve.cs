@@ -8,8 +8,6 @@ public struct Keyframe
     public float inTangent;
     public float outTangent;
 
-    public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-
     public Keyframe(float time, float value, float inTangent, float outTangent)
     {
         this.time = time;
@@ -23,7 +21,7 @@ public class AnimationCurve
 {
     public Keyframe[] keys;
 
-    public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
+    public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
     public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
     {

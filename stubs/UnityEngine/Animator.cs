@@ -6,10 +6,7 @@ namespace UnityEngine;
 public struct AnimatorStateInfo
 {
     public int fullPathHash { get; internal set; }
-    public int shortNameHash { get { return fullPathHash; } }
     public float normalizedTime { get; internal set; }
-
-    public bool IsName(string name) { return Animator.StringToHash(name) == fullPathHash; }
 }
 
 public class Animator : Behaviour
@@ -21,10 +18,9 @@ public class Animator : Behaviour
 
     public void SetBool(string name, bool value) { flags[name] = value; }
 
-    // A trigger reads as true through GetBool until reset, as a trigger parameter does in Unity.
+    // A trigger reads as true through GetBool; with no state machine nothing consumes it.
     public bool GetBool(string name) { return flags.TryGetValue(name, out bool value) && value; }
     public void SetTrigger(string name) { flags[name] = true; }
-    public void ResetTrigger(string name) { flags[name] = false; }
 
     public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { Play(StringToHash(stateName), layer, normalizedTime); }
 

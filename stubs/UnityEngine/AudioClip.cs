@@ -15,11 +15,6 @@ public sealed class AudioClip : Object
 
     public float length { get; private set; }
 
-    public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-    {
-        return new AudioClip(name, frequency > 0 ? (float)lengthSamples / frequency : 0f);
-    }
-
     // The length of a WAV file from its header; 0 for any other file.
     internal static float WavLength(string path)
     {

@@ -16,8 +16,8 @@ public class Camera : Behaviour
     {
         get
         {
-            foreach (GameObject go in Engine.objects)
-                if (go.tag == "MainCamera" && Engine.IsLive(go) && go.activeInHierarchy)
+            foreach (GameObject go in Engine.ActiveObjects())
+                if (go.tag == "MainCamera")
                 {
                     Camera camera = go.GetComponent<Camera>();
                     if (camera != null && camera.enabled)

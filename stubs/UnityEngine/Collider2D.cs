@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Collider2D: the base of the 2D shapes that Physics2D tests for overlap.
 namespace UnityEngine;
 
-public class Collider2D : Behaviour
+public abstract class Collider2D : Behaviour
 {
     public bool isTrigger { get; set; }
     public Vector2 offset { get; set; }
@@ -21,7 +21,7 @@ public class Collider2D : Behaviour
         }
     }
 
-    internal virtual Shape2D Shape() { return Shape2D.Circle(transform.TransformPoint(offset), 0f); }
+    internal abstract Shape2D Shape();
 
     internal override void EnabledChanged()
     {

@@ -3,18 +3,14 @@ namespace UnityEngine;
 
 public struct ContactPoint2D
 {
-    public Vector2 point { get; internal set; }
     // Points from the other collider towards the receiving one.
     public Vector2 normal { get; internal set; }
-    public Collider2D collider { get; internal set; }
-    public Collider2D otherCollider { get; internal set; }
 }
 
 public class Collision2D
 {
+    // The other object's collider.
     public Collider2D collider { get; internal set; }
-    public Collider2D otherCollider { get; internal set; }
-    public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
     public GameObject gameObject { get { return collider.gameObject; } }
     public Transform transform { get { return collider.transform; } }
     public ContactPoint2D[] contacts { get; internal set; }

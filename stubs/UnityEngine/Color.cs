@@ -12,14 +12,10 @@ public struct Color : IEquatable<Color>
     public float a;
 
     public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-    public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
     public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
     public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
     public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-
-    public static bool operator ==(Color x, Color y) { return x.Equals(y); }
-    public static bool operator !=(Color x, Color y) { return !x.Equals(y); }
 
     public bool Equals(Color other) { return r == other.r && g == other.g && b == other.b && a == other.a; }
     public override bool Equals(object other) { return other is Color c && Equals(c); }

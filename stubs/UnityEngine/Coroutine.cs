@@ -3,9 +3,7 @@ using System.Collections;
 
 namespace UnityEngine;
 
-public class YieldInstruction { }
-
-public sealed class Coroutine : YieldInstruction
+public sealed class Coroutine
 {
     internal MonoBehaviour owner;
     internal IEnumerator routine;

@@ -11,23 +11,18 @@ public static class Engine
     const double FrameTime = 1.0 / 60.0;
     const double Epsilon = 1e-6;
 
-    sealed class Pending
+    sealed class Invocation
     {
         public MonoBehaviour owner;
         public string method;
-        public Object target;
         public double due;
-        public int index;
-        public LoadSceneMode mode;
-        public SceneData slot;
     }
 
     internal static readonly List<GameObject> objects = new List<GameObject>();
     internal static readonly List<SceneData> scenes = new List<SceneData>();
-    internal static readonly SortedDictionary<int, Tuple<string, Action>> registry = new SortedDictionary<int, Tuple<string, Action>>();
-    static readonly List<Pending> loads = new List<Pending>();
-    static readonly List<Pending> invokes = new List<Pending>();
-    static readonly List<Pending> doomed = new List<Pending>();
+    internal static readonly Dictionary<int, (string name, Action build)> registry = new Dictionary<int, (string name, Action build)>();
+    static readonly List<(SceneData scene, LoadSceneMode mode)> loads = new List<(SceneData scene, LoadSceneMode mode)>();
+    static readonly List<Invocation> invokes = new List<Invocation>();
     static readonly List<Coroutine> coroutines = new List<Coroutine>();
     static readonly SceneData prefabs = new SceneData(-1, "Prefabs");
     static SceneData building;
@@ -39,7 +34,7 @@ public static class Engine
     // Registers a build scene; every GameObject created while build() runs belongs to that scene.
     public static void RegisterScene(int buildIndex, string name, Action build)
     {
-        registry[buildIndex] = Tuple.Create(name, build);
+        registry[buildIndex] = (name, build);
     }
 
     // A GameObject outside every scene: no messages, and no Find finds it. Objects parented under it join it.
@@ -81,7 +76,7 @@ public static class Engine
             foreach (Component c in go.components)
                 c.destroyed = true;
         }
-        foreach (IList list in new IList[] { objects, scenes, loads, invokes, doomed, coroutines })
+        foreach (IList list in new IList[] { objects, scenes, loads, invokes, coroutines })
             list.Clear();
         registry.Clear();
         building = null;
@@ -121,41 +116,68 @@ public static class Engine
         CallAll("Update");
         StepCoroutines();
         StepInvokes();
-        foreach (Pending d in doomed.ToArray())
-            if (Time.timeD >= d.due - Epsilon)
-            {
-                doomed.Remove(d);
-                DestroyNow(d.target);
-            }
-        objects.RemoveAll(g => g.destroyed);
         ApplyLoads();
     }
 
     internal static bool IsLive(GameObject go) { return !go.destroyed && go.sceneData != null && go.sceneData.loaded; }
 
+    // The live objects that are active in the hierarchy: what Find, FindObjectsOfType, Camera.main and physics see.
+    internal static IEnumerable<GameObject> ActiveObjects()
+    {
+        foreach (GameObject go in objects)
+            if (IsLive(go) && go.activeInHierarchy)
+                yield return go;
+    }
+
+    // The enabled components of type T on active objects whose layer is in the mask.
+    internal static List<T> Enabled<T>(int layerMask) where T : Behaviour
+    {
+        var list = new List<T>();
+        foreach (GameObject go in ActiveObjects())
+            if ((layerMask & (1 << go.layer)) != 0)
+                foreach (Component c in go.components)
+                    if (c is T t && t.enabled)
+                        list.Add(t);
+        return list;
+    }
+
+    // A key for a pair of colliders, the same in either order; Physics and Physics2D keep the pairs that touch.
+    internal static long PairKey(Object a, Object b)
+    {
+        int x = a.GetInstanceID(), y = b.GetInstanceID();
+        return x < y ? ((long)x << 32) | (uint)y : ((long)y << 32) | (uint)x;
+    }
+
+    // Drops a disabled collider's pairs, so that it enters again once enabled.
+    internal static void ForgetPairs(HashSet<long> pairs, Object collider)
+    {
+        long id = (uint)collider.GetInstanceID();
+        pairs.RemoveWhere(k => (k >> 32) == id || (k & 0xffffffffL) == id);
+    }
+
     // MonoBehaviours of live objects (active ones only when activeOnly), taken as a snapshot.
     static List<MonoBehaviour> Behaviours(bool activeOnly)
     {
         var list = new List<MonoBehaviour>();
-        foreach (GameObject go in objects)
-            if (IsLive(go) && (!activeOnly || go.activeInHierarchy))
-                foreach (Component c in go.components)
-                    if (c is MonoBehaviour m)
-                        list.Add(m);
+        foreach (GameObject go in activeOnly ? ActiveObjects() : objects.FindAll(IsLive))
+            foreach (Component c in go.components)
+                if (c is MonoBehaviour m)
+                    list.Add(m);
         return list;
     }
 
+    // Checked again per script: an earlier one may have deactivated its object or disabled it.
     static void CallAll(string message)
     {
         foreach (MonoBehaviour m in Behaviours(true))
-            if (m.started && m.enabled && !m.destroyed && m.go.activeInHierarchy)
+            if (m.started && m.enabled && m.go.activeInHierarchy)
                 Messages.Call(m, message);
     }
 
     static void RunPendingStarts()
     {
         foreach (MonoBehaviour m in Behaviours(true))
-            if (m.awoken && !m.started && m.enabled && !m.destroyed && IsLive(m.go) && m.go.activeInHierarchy)
+            if (m.awoken && !m.started && m.enabled && m.go.activeInHierarchy)
             {
                 m.started = true;
                 Messages.Call(m, "Start");
@@ -227,14 +249,11 @@ public static class Engine
             Debug.LogError("Scene with build index " + index + " couldn't be loaded: it is not registered.");
             return;
         }
-        var load = new Pending { index = index, mode = mode };
+        var scene = new SceneData(index, registry[index].name);
         // An additive scene is listed at once, not yet loaded, as Unity lists a scene that is loading.
         if (mode == LoadSceneMode.Additive)
-        {
-            load.slot = new SceneData(index, registry[index].Item1);
-            scenes.Add(load.slot);
-        }
-        loads.Add(load);
+            scenes.Add(scene);
+        loads.Add((scene, mode));
     }
 
     // Applies the queued loads in call order, then wakes the new scenes' objects and starts them.
@@ -245,10 +264,9 @@ public static class Engine
         var fresh = new List<SceneData>();
         while (loads.Count > 0)
         {
-            Pending load = loads[0];
+            var (scene, mode) = loads[0];
             loads.RemoveAt(0);
-            SceneData scene = load.slot ?? new SceneData(load.index, registry[load.index].Item1);
-            if (load.mode == LoadSceneMode.Single)
+            if (mode == LoadSceneMode.Single)
             {
                 foreach (SceneData old in scenes.ToArray())
                     if (old.loaded)
@@ -257,7 +275,7 @@ public static class Engine
                 scenes.Insert(0, scene);
             }
             building = scene;
-            try { registry[load.index].Item2(); }
+            try { registry[scene.buildIndex].build(); }
             catch (Exception e) { Messages.Report(e, "building scene " + scene.name); }
             finally { building = null; }
             scene.loaded = true;
@@ -276,34 +294,11 @@ public static class Engine
         scenes.Remove(scene);
         foreach (GameObject go in objects.ToArray())
             if (go.sceneData == scene && go.transform.parent == null)
-                DestroyNow(go);
+                DestroyTree(go);
         objects.RemoveAll(g => g.destroyed);
     }
 
-    internal static void QueueDestroy(Object target, float delay)
-    {
-        doomed.Add(new Pending { target = target, due = Time.timeD + delay });
-    }
-
-    internal static void DestroyNow(Object target)
-    {
-        if (target.destroyed)
-            return;
-        if (target is GameObject go)
-            DestroyTree(go);
-        else if (target is Transform)
-            Debug.LogError("Can't destroy Transform component of '" + target.name + "'.");
-        else if (target is Component c)
-        {
-            c.go.components.Remove(c);
-            if (c is MonoBehaviour m && m.awoken)
-                Messages.Call(m, "OnDestroy");
-            c.destroyed = true;
-        }
-        else
-            target.destroyed = true;
-    }
-
+    // Only a scene unload destroys objects: the whole tree, with OnDestroy for the scripts that woke.
     static void DestroyTree(GameObject go)
     {
         foreach (Transform child in go.transform.children.ToArray())
@@ -311,9 +306,6 @@ public static class Engine
         foreach (Component c in go.components.ToArray())
             if (c is MonoBehaviour m && m.awoken)
                 Messages.Call(m, "OnDestroy");
-        Transform parent = go.transform.parentTf;
-        if (parent != null)
-            parent.children.RemoveAll(t => ReferenceEquals(t, go.transform));
         foreach (Component c in go.components)
             c.destroyed = true;
         go.destroyed = true;
@@ -368,26 +360,19 @@ public static class Engine
         coroutines.RemoveAll(c => c.done);
     }
 
-    internal static void StopCoroutines(MonoBehaviour owner)
-    {
-        foreach (Coroutine co in coroutines)
-            if (co.owner == owner)
-                co.done = true;
-    }
-
     internal static void AddInvoke(MonoBehaviour owner, string method, float delay)
     {
-        invokes.Add(new Pending { owner = owner, method = method, due = Time.timeD + delay });
+        invokes.Add(new Invocation { owner = owner, method = method, due = Time.timeD + delay });
     }
 
     internal static void CancelInvoke(MonoBehaviour owner, string method)
     {
-        invokes.RemoveAll(p => ReferenceEquals(p.owner, owner) && (method == null || p.method == method));
+        invokes.RemoveAll(p => ReferenceEquals(p.owner, owner) && p.method == method);
     }
 
     static void StepInvokes()
     {
-        foreach (Pending p in invokes.ToArray())
+        foreach (Invocation p in invokes.ToArray())
         {
             if (!invokes.Contains(p))
                 continue;

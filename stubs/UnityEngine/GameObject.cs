@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.GameObject: name, tag, layer, active state, components, messages and the Find functions.
-using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 
@@ -14,8 +13,6 @@ public sealed class GameObject : Object
 
     public string tag { get; set; } = "Untagged";
     public int layer { get; set; }
-
-    public GameObject() : this("New Game Object") { }
 
     public GameObject(string name)
     {
@@ -40,26 +37,20 @@ public sealed class GameObject : Object
         Engine.ActiveChanged(this, was);
     }
 
-    public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-
     // Adding a RectTransform replaces the Transform, as in Unity. A MonoBehaviour added to a live, active object
     // gets Awake at once.
-    public Component AddComponent(Type type)
+    public T AddComponent<T>() where T : Component, new()
     {
-        if (typeof(Transform).IsAssignableFrom(type))
+        var c = new T();
+        c.go = this;
+        if (c is Transform replacement)
         {
-            if (type.IsInstanceOfType(tf))
-                return tf;
-            var replacement = (Transform)Activator.CreateInstance(type, true);
-            replacement.go = this;
             replacement.TakeOver(tf);
             components[components.IndexOf(tf)] = replacement;
             tf.destroyed = true;
             tf = replacement;
-            return replacement;
+            return c;
         }
-        var c = (Component)Activator.CreateInstance(type, true);
-        c.go = this;
         components.Add(c);
         if (c is MonoBehaviour m && Engine.IsLive(this) && activeInHierarchy)
             Engine.Wake(m);
@@ -83,12 +74,6 @@ public sealed class GameObject : Object
         return list.ToArray();
     }
 
-    public T GetComponentInChildren<T>()
-    {
-        T[] all = GetComponentsInChildren<T>();
-        return all.Length > 0 ? all[0] : default(T);
-    }
-
     public T[] GetComponentsInChildren<T>(bool includeInactive = false)
     {
         var list = new List<T>();
@@ -107,20 +92,16 @@ public sealed class GameObject : Object
             child.gameObject.Collect(list, includeInactive);
     }
 
-    public void SendMessage(string methodName) { Messages.Send(this, methodName, null, SendMessageOptions.RequireReceiver, false); }
-    public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, value, SendMessageOptions.RequireReceiver, false); }
+    public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { Messages.Send(this, methodName, value, options, false); }
     public void SendMessage(string methodName, SendMessageOptions options) { Messages.Send(this, methodName, null, options, false); }
-    public void SendMessage(string methodName, object value, SendMessageOptions options) { Messages.Send(this, methodName, value, options, false); }
-    public void BroadcastMessage(string methodName) { Messages.Send(this, methodName, null, SendMessageOptions.RequireReceiver, true); }
-    public void BroadcastMessage(string methodName, object parameter) { Messages.Send(this, methodName, parameter, SendMessageOptions.RequireReceiver, true); }
+    public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { Messages.Send(this, methodName, parameter, options, true); }
     public void BroadcastMessage(string methodName, SendMessageOptions options) { Messages.Send(this, methodName, null, options, true); }
-    public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { Messages.Send(this, methodName, parameter, options, true); }
 
     // The first active object of a live scene with that name.
     public static GameObject Find(string name)
     {
-        foreach (GameObject go in Engine.objects)
-            if (go.name == name && Engine.IsLive(go) && go.activeInHierarchy)
+        foreach (GameObject go in Engine.ActiveObjects())
+            if (go.name == name)
                 return go;
         return null;
     }
@@ -134,8 +115,8 @@ public sealed class GameObject : Object
     public static GameObject[] FindGameObjectsWithTag(string tag)
     {
         var list = new List<GameObject>();
-        foreach (GameObject go in Engine.objects)
-            if (go.tag == tag && Engine.IsLive(go) && go.activeInHierarchy)
+        foreach (GameObject go in Engine.ActiveObjects())
+            if (go.tag == tag)
                 list.Add(go);
         return list.ToArray();
     }

@@ -14,23 +14,20 @@ public static class Input
     static readonly HashSet<KeyCode> queued = new HashSet<KeyCode>();
     static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
     static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
-    static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
     static readonly HashSet<KeyCode> fixedDown = new HashSet<KeyCode>();
     static readonly HashSet<KeyCode> fixedUp = new HashSet<KeyCode>();
 
     // Inside FixedUpdate a press or release shows in the first fixed step at or after its frame.
     public static bool GetKeyDown(KeyCode key) { return (Engine.inFixedStep ? fixedDown : down).Contains(key); }
     public static bool GetKeyUp(KeyCode key) { return (Engine.inFixedStep ? fixedUp : up).Contains(key); }
-    public static bool GetKey(KeyCode key) { return held.Contains(key); }
 
     internal static void Press(KeyCode key) { queued.Add(key); }
 
+    // A key is held for just the frame it went down in, so what went down last frame comes up now.
     internal static void NewFrame()
     {
         up.Clear();
-        up.UnionWith(held);
-        held.Clear();
-        held.UnionWith(queued);
+        up.UnionWith(down);
         down.Clear();
         down.UnionWith(queued);
         queued.Clear();
@@ -46,7 +43,7 @@ public static class Input
 
     internal static void Reset()
     {
-        foreach (var set in new[] { queued, down, up, held, fixedDown, fixedUp })
+        foreach (var set in new[] { queued, down, up, fixedDown, fixedUp })
             set.Clear();
     }
 }

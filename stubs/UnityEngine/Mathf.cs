@@ -8,7 +8,6 @@ public static class Mathf
     public const float PI = (float)Math.PI;
     public const float Infinity = float.PositiveInfinity;
     public const float Deg2Rad = PI / 180f;
-    public const float Rad2Deg = 180f / PI;
 
     public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
@@ -23,16 +22,7 @@ public static class Mathf
 
     public static float Repeat(float t, float length) { return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length); }
     public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
-    public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
     public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
     public static float Abs(float f) { return Math.Abs(f); }
-    public static int Abs(int value) { return Math.Abs(value); }
     public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-    public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-    public static float Sin(float f) { return (float)Math.Sin(f); }
-    public static float Cos(float f) { return (float)Math.Cos(f); }
-    public static float Max(float a, float b) { return a > b ? a : b; }
-    public static int Max(int a, int b) { return a > b ? a : b; }
-    public static float Min(float a, float b) { return a < b ? a : b; }
-    public static int Min(int a, int b) { return a < b ? a : b; }
 }

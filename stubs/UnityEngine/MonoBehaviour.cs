@@ -10,12 +10,8 @@ public class MonoBehaviour : Behaviour
 
     public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
-    public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-
     // Calls the method after time seconds of scaled game time.
     public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
-
-    public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 
     public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 

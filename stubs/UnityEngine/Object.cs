@@ -38,15 +38,6 @@ public class Object
 
     public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-    // Destruction happens at the end of the frame (after t seconds of scaled time), as in Unity.
-    public static void Destroy(Object obj) { Destroy(obj, 0f); }
-
-    public static void Destroy(Object obj, float t)
-    {
-        if (!IsNull(obj))
-            Engine.QueueDestroy(obj, t);
-    }
-
     public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
     public static Object FindObjectOfType(Type type)
@@ -61,10 +52,8 @@ public class Object
     public static Object[] FindObjectsOfType(Type type)
     {
         var found = new List<Object>();
-        foreach (GameObject go in Engine.objects)
+        foreach (GameObject go in Engine.ActiveObjects())
         {
-            if (!Engine.IsLive(go) || !go.activeInHierarchy)
-                continue;
             if (type.IsInstanceOfType(go))
                 found.Add(go);
             foreach (Component c in go.components)

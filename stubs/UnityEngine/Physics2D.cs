@@ -20,9 +20,8 @@ internal struct Shape2D
 public static class Physics2D
 {
     const float ContactMargin = 0.01f;
+    static readonly Vector2 gravity = new Vector2(0f, -9.81f);
     static HashSet<long> touching = new HashSet<long>();
-
-    public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
 
     // The nearest collider along the ray; a ray that starts inside a collider hits it at distance 0.
     public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = -1)
@@ -30,11 +29,11 @@ public static class Physics2D
         Vector2 dir = direction.normalized;
         var best = new RaycastHit2D();
         float nearest = distance;
-        foreach (Collider2D c in Colliders(layerMask))
+        foreach (Collider2D c in Engine.Enabled<Collider2D>(layerMask))
             if (RayHits(c.Shape(), origin, dir, out float t, out Vector2 normal) && t <= nearest)
             {
                 nearest = t;
-                best = new RaycastHit2D { collider = c, distance = t, point = origin + dir * t, normal = normal };
+                best = new RaycastHit2D { collider = c, point = origin + dir * t, normal = normal };
             }
         return best;
     }
@@ -43,29 +42,18 @@ public static class Physics2D
     {
         var found = new List<Collider2D>();
         Shape2D circle = Shape2D.Circle(point, radius);
-        foreach (Collider2D c in Colliders(layerMask))
-            if (Overlap(circle, c.Shape(), 0f, out _, out float depth, out _) && depth > 0f)
+        foreach (Collider2D c in Engine.Enabled<Collider2D>(layerMask))
+            if (Overlap(circle, c.Shape(), 0f, out _, out float depth) && depth > 0f)
                 found.Add(c);
         return found.ToArray();
-    }
-
-    static List<Collider2D> Colliders(int layerMask)
-    {
-        var list = new List<Collider2D>();
-        foreach (GameObject go in Engine.objects)
-            if (Engine.IsLive(go) && go.activeInHierarchy && (layerMask & (1 << go.layer)) != 0)
-                foreach (Component c in go.components)
-                    if (c is Collider2D collider && collider.enabled)
-                        list.Add(collider);
-        return list;
     }
 
     // One fixed step: move the bodies, push solids apart, then send the enter messages of pairs that began to touch.
     internal static void Step(float dt)
     {
-        List<Collider2D> colliders = Colliders(-1);
-        foreach (GameObject go in Engine.objects.ToArray())
-            if (Engine.IsLive(go) && go.activeInHierarchy && go.GetComponent<Rigidbody2D>() is Rigidbody2D body)
+        List<Collider2D> colliders = Engine.Enabled<Collider2D>(-1);
+        foreach (GameObject go in Engine.ActiveObjects())
+            if (go.GetComponent<Rigidbody2D>() is Rigidbody2D body)
                 Integrate(body, dt);
 
         var bodies = new Rigidbody2D[colliders.Count];
@@ -88,9 +76,9 @@ public static class Physics2D
                 bool dynamicA = ba != null && !ba.isKinematic, dynamicB = bb != null && !bb.isKinematic;
                 if (!trigger && !dynamicA && !dynamicB)
                     continue;
-                long key = Key(a, b);
+                long key = Engine.PairKey(a, b);
                 bool was = touching.Contains(key);
-                if (!Overlap(shapes[i], shapes[j], was ? ContactMargin : 0f, out Vector2 n, out float depth, out Vector2 point))
+                if (!Overlap(shapes[i], shapes[j], was ? ContactMargin : 0f, out Vector2 n, out float depth))
                     continue;
                 now.Add(key);
                 if (!trigger && depth > 0f)
@@ -100,7 +88,7 @@ public static class Physics2D
                 if (trigger)
                     began.Add(() => { Deliver(a, ba, "OnTriggerEnter2D", b); Deliver(b, bb, "OnTriggerEnter2D", a); });
                 else
-                    began.Add(() => { Deliver(a, ba, "OnCollisionEnter2D", Hit(a, b, -n, point)); Deliver(b, bb, "OnCollisionEnter2D", Hit(b, a, n, point)); });
+                    began.Add(() => { Deliver(a, ba, "OnCollisionEnter2D", Hit(b, -n)); Deliver(b, bb, "OnCollisionEnter2D", Hit(a, n)); });
             }
         touching = now;
         foreach (Action send in began)
@@ -144,10 +132,9 @@ public static class Physics2D
             body.velocity -= away * into;
     }
 
-    static Collision2D Hit(Collider2D self, Collider2D other, Vector2 normal, Vector2 point)
+    static Collision2D Hit(Collider2D other, Vector2 normal)
     {
-        var contact = new ContactPoint2D { point = point, normal = normal, collider = other, otherCollider = self };
-        return new Collision2D { collider = other, otherCollider = self, contacts = new[] { contact } };
+        return new Collision2D { collider = other, contacts = new[] { new ContactPoint2D { normal = normal } } };
     }
 
     // The message goes to the collider's object and, if elsewhere, to its body's object, while they are active.
@@ -160,23 +147,9 @@ public static class Physics2D
             Messages.Send(body.gameObject, message, arg, SendMessageOptions.DontRequireReceiver, false);
     }
 
-    static long Key(Collider2D a, Collider2D b)
-    {
-        int x = a.GetInstanceID(), y = b.GetInstanceID();
-        return x < y ? ((long)x << 32) | (uint)y : ((long)y << 32) | (uint)x;
-    }
+    internal static void Forget(Collider2D c) { Engine.ForgetPairs(touching, c); }
 
-    internal static void Forget(Collider2D c)
-    {
-        long id = (uint)c.GetInstanceID();
-        touching.RemoveWhere(k => (k >> 32) == id || (k & 0xffffffffL) == id);
-    }
-
-    internal static void Reset()
-    {
-        touching.Clear();
-        gravity = new Vector2(0f, -9.81f);
-    }
+    internal static void Reset() { touching.Clear(); }
 
     static Vector2 Turn(Vector2 v, float angle)
     {
@@ -185,7 +158,7 @@ public static class Physics2D
     }
 
     // Whether two shapes overlap (or come within margin); n points from a to b, depth is how far they overlap.
-    static bool Overlap(Shape2D a, Shape2D b, float margin, out Vector2 n, out float depth, out Vector2 point)
+    static bool Overlap(Shape2D a, Shape2D b, float margin, out Vector2 n, out float depth)
     {
         if (a.circle && b.circle)
         {
@@ -193,19 +166,17 @@ public static class Physics2D
             float dist = d.magnitude;
             n = dist > 1e-6f ? d / dist : Vector2.up;
             depth = a.radius + b.radius - dist;
-            point = a.center + n * a.radius;
             return depth > -margin;
         }
         if (a.circle || b.circle)
         {
             Shape2D circle = a.circle ? a : b, box = a.circle ? b : a;
-            bool hit = CircleBox(circle, box, margin, out Vector2 boxToCircle, out depth, out point);
+            bool hit = CircleBox(circle, box, margin, out Vector2 boxToCircle, out depth);
             n = a.circle ? -boxToCircle : boxToCircle;
             return hit;
         }
         n = Vector2.up;
         depth = float.MaxValue;
-        point = (a.center + b.center) / 2f;
         Vector2 between = b.center - a.center;
         foreach (Vector2 axis in new[] { Turn(Vector2.right, a.angle), Turn(Vector2.up, a.angle), Turn(Vector2.right, b.angle), Turn(Vector2.up, b.angle) })
         {
@@ -227,7 +198,7 @@ public static class Physics2D
         return box.half.x * Math.Abs(Vector2.Dot(Turn(Vector2.right, box.angle), axis)) + box.half.y * Math.Abs(Vector2.Dot(Turn(Vector2.up, box.angle), axis));
     }
 
-    static bool CircleBox(Shape2D circle, Shape2D box, float margin, out Vector2 n, out float depth, out Vector2 point)
+    static bool CircleBox(Shape2D circle, Shape2D box, float margin, out Vector2 n, out float depth)
     {
         Vector2 local = Turn(circle.center - box.center, -box.angle);
         var closest = new Vector2(Mathf.Clamp(local.x, -box.half.x, box.half.x), Mathf.Clamp(local.y, -box.half.y, box.half.y));
@@ -246,7 +217,6 @@ public static class Physics2D
             depth = circle.radius - dist;
         }
         n = Turn(nLocal, box.angle);
-        point = box.center + Turn(closest, box.angle);
         return depth > -margin;
     }
 

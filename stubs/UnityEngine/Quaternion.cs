@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Quaternion: rotations, with Euler angles in Unity's order (z, then x, then y).
 using System;
-using System.Globalization;
 
 namespace UnityEngine;
 
@@ -93,6 +92,4 @@ public struct Quaternion
         Vector3 t = 2f * Vector3.Cross(u, v);
         return v + q.w * t + Vector3.Cross(u, t);
     }
-
-    public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
 }

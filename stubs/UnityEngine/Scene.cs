@@ -18,9 +18,6 @@ public struct Scene
 {
     internal SceneData data;
 
-    public string name { get { return data?.name; } }
-    public int buildIndex { get { return data != null ? data.buildIndex : -1; } }
-    public bool isLoaded { get { return data != null && data.loaded; } }
-
-    public bool IsValid() { return data != null; }
+    public string name { get { return data.name; } }
+    public int buildIndex { get { return data.buildIndex; } }
 }

@@ -7,7 +7,6 @@ public enum LoadSceneMode { Single = 0, Additive = 1 }
 
 public static class SceneManager
 {
-    public static int sceneCount { get { return Engine.scenes.Count; } }
     public static int sceneCountInBuildSettings { get { return Engine.registry.Count; } }
 
     // In load order; an additive scene asked for this frame is already listed, not yet loaded.

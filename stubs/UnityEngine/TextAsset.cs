@@ -8,8 +8,6 @@ public class TextAsset : Object
 {
     readonly byte[] data;
 
-    public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
-
     public TextAsset(byte[] bytes) { data = (byte[])bytes.Clone(); }
 
     public byte[] bytes { get { return (byte[])data.Clone(); } }
@@ -22,6 +20,4 @@ public class TextAsset : Object
                 return reader.ReadToEnd();
         }
     }
-
-    public override string ToString() { return text; }
 }

@@ -18,6 +18,4 @@ public class Texture2D : Object
     public Color[] GetPixels() { return (Color[])pixels.Clone(); }
 
     public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
-
-    public void Apply() { }
 }

@@ -14,10 +14,6 @@ public static class Time
     // The scaled frame time, or the fixed step inside FixedUpdate.
     public static float deltaTime { get { return Engine.inFixedStep ? fixedDeltaTime : (float)frameDelta; } }
     public static float unscaledDeltaTime { get { return (float)realDelta; } }
-    public static float time { get { return (float)timeD; } }
-    public static float unscaledTime { get { return (float)unscaledTimeD; } }
-    public static float realtimeSinceStartup { get { return (float)unscaledTimeD; } }
-    public static int frameCount { get { return Engine.frame; } }
 
     internal static void Advance(double real)
     {

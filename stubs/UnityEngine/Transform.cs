@@ -29,7 +29,7 @@ public class Transform : Component
     public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
     public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-    public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
+    public Vector3 right { get { return rotation * Vector3.right; } }
 
     public Transform parent { get { return parentTf; } set { SetParent(value, true); } }
 
@@ -41,14 +41,17 @@ public class Transform : Component
 
     public Vector3 InverseTransformPoint(Vector3 point)
     {
-        Vector3 p = Quaternion.Inverse(rotation) * (point - position);
-        Vector3 s = lossyScale;
-        return new Vector3(s.x == 0f ? 0f : p.x / s.x, s.y == 0f ? 0f : p.y / s.y, s.z == 0f ? 0f : p.z / s.z);
+        return Divide(Quaternion.Inverse(rotation) * (point - position), lossyScale);
+    }
+
+    // Per component, with 0 where the scale is 0.
+    static Vector3 Divide(Vector3 v, Vector3 s)
+    {
+        return new Vector3(s.x == 0f ? 0f : v.x / s.x, s.y == 0f ? 0f : v.y / s.y, s.z == 0f ? 0f : v.z / s.z);
     }
 
     // Moves along the transform's own axes.
     public void Translate(Vector3 translation) { position += rotation * translation; }
-    public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
     // Turns about the transform's own axes by Euler angles in degrees.
     public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
@@ -78,8 +81,7 @@ public class Transform : Component
         {
             position = worldPosition;
             rotation = worldRotation;
-            Vector3 s = parent == null ? Vector3.one : parent.lossyScale;
-            localScale = new Vector3(s.x == 0f ? 0f : worldScale.x / s.x, s.y == 0f ? 0f : worldScale.y / s.y, s.z == 0f ? 0f : worldScale.z / s.z);
+            localScale = parent == null ? worldScale : Divide(worldScale, parent.lossyScale);
         }
         Engine.ActiveChanged(go, was);
     }
