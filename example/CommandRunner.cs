@@ -7,6 +7,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
+using UnityEngine.UI;
 
 public class CommandRunner
 {
@@ -97,6 +98,13 @@ public class CommandRunner
         List<object> targets = new List<object>();
         if (go != null)
         {
+            // A button that is not interactable ignores the press, as in Unity.
+            Button button = go.GetComponent<Button>();
+            if (button != null && !button.interactable)
+            {
+                output.WriteLine("error: " + objectName + " is locked (its Button is not interactable)");
+                return;
+            }
             targets.AddRange(go.GetComponents<Component>());
         }
         else

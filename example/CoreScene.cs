@@ -83,7 +83,7 @@ public static class CoreScene
         toggle.audioSource = music.audioSource;
 
         GameObject ambience = GameScenes.New("Ambience");
-        AudioSource ambienceSound = GameScenes.Sound(ambience, "Song_Forest");
+        AudioSource ambienceSound = GameScenes.Sound(ambience, "Song_Forest", true);
         ambience.AddComponent<SetFadeOnAudioWhenLoading>().audioSource = ambienceSound;
         return music;
     }
@@ -98,17 +98,18 @@ public static class CoreScene
         Camera camera = cameraObject.GetComponent<Camera>();
         BoxCollider box = cameraObject.AddComponent<BoxCollider>();
         box.isTrigger = true;
-        cameraObject.AddComponent<CameraBeeMovement>().playMusicPreLevel = music;
 
         GameObject top = GameScenes.New("LevelBarrierTop");
         GameScenes.Box(top, 200f, 1f, false);
         GameObject bottom = GameScenes.New("LevelBarrierBottom");
         GameScenes.Box(bottom, 200f, 1f, true);
 
+        // First, so CameraBeeMovement's Start reads the fitted field of view as its startFOV.
         CameraFOVAutoAdjust fov = cameraObject.AddComponent<CameraFOVAutoAdjust>();
         fov.cameraToChangeFOV = camera;
         fov.levelBarrierTop = top;
         fov.levelBarrierBottem = bottom;
+        cameraObject.AddComponent<CameraBeeMovement>().playMusicPreLevel = music;
     }
 
     // Three life icons, each with an Animator for its "RemoveLife" trigger, and the unlimited graphic.

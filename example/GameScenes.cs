@@ -104,9 +104,11 @@ public static class GameScenes
         return block;
     }
 
-    internal static AudioSource Sound(GameObject go, string clip = null)
+    // PlayOnAwake for the sources that play by themselves; the scripts start the others.
+    internal static AudioSource Sound(GameObject go, string clip = null, bool playOnAwake = false)
     {
         AudioSource source = go.AddComponent<AudioSource>();
+        source.playOnAwake = playOnAwake;
         if (clip != null)
             source.clip = Resources.Load("Music/" + clip) as AudioClip;
         return source;

@@ -115,7 +115,7 @@ public static class LevelScenes
 
         Water(150f, 40f, true);
         GameObject waterfall = GameScenes.New("Waterfall", null, 150f, 0f);
-        waterfall.AddComponent<PlaySoundWhenOnScreen>().soundToPlayOnScreen = GameScenes.Sound(waterfall);
+        waterfall.AddComponent<PlaySoundWhenOnScreen>().soundToPlayOnScreen = GameScenes.Sound(waterfall, null, true);
 
         GameObject zoom = GameScenes.CameraBlock("CameraZoomBlock", 140f, "CameraZoomBlock");
         CameraZoomBlock zoomBlock = zoom.AddComponent<CameraZoomBlock>();
@@ -209,7 +209,7 @@ public static class LevelScenes
         DragonFlyEnemy dragonFly = dragonFlyObject.AddComponent<DragonFlyEnemy>();
         dragonFly.animatorDragonFly = GameScenes.New("DragonFlyBody", dragonFlyObject).AddComponent<Animator>();
         dragonFly.animatorDragonFlyFrames = GameScenes.New("DragonFlyFrames", dragonFlyObject).AddComponent<Animator>();
-        dragonFly.dragonFlyIdel = GameScenes.Sound(dragonFlyObject);
+        dragonFly.dragonFlyIdel = GameScenes.Sound(dragonFlyObject, null, true);
         dragonFly.dragonFlyAttack = GameScenes.Sound(dragonFlyObject);
     }
 
@@ -264,6 +264,6 @@ public static class LevelScenes
 
         // Silent for its clip's length after the start.
         GameObject frogs = GameScenes.New("Frogs", null, 6f, -0.5f);
-        frogs.AddComponent<DisableVolumeAtStart>().audioSource = GameScenes.Sound(frogs, "Song_Swamp");
+        frogs.AddComponent<DisableVolumeAtStart>().audioSource = GameScenes.Sound(frogs, "Song_Swamp", true);
     }
 }

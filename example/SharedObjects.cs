@@ -84,12 +84,17 @@ public static class SharedObjects
         levelManager.scrollObject.AddComponent<RectTransform>();
         levelManager.scrollObject.AddComponent<GridLayoutGroup>().cellSize = new Vector2(600f, 400f);
 
+        Color forest = new Color(0.6f, 1f, 0.6f, 1f), swamp = new Color(0.6f, 0.8f, 0.7f, 1f);
         levelManager.chapterMenu = new[]
         {
             new LevelManager.ChapterMenu { chapterMaxLevels = GameScenes.LevelStartOffset, chapterName = "Start" },
-            Chapter(levelManager, "Forest", 5, new Color(0.6f, 1f, 0.6f, 1f)),
-            Chapter(levelManager, "Swamp", 7, new Color(0.6f, 0.8f, 0.7f, 1f)),
+            Chapter(levelManager, "Forest", 5, forest),
+            Chapter(levelManager, "Swamp", 7, swamp),
         };
+        // chapterMenu[k].chapterButton unlocks with the level at chapterMaxLevels[k], the first of the next chapter:
+        // Swamp's button goes on [1]; Forest's, whose first level is the tutorial, is never locked.
+        ChapterButton(levelManager, "Forest", forest);
+        levelManager.chapterMenu[1].chapterButton = ChapterButton(levelManager, "Swamp", swamp);
         levelManager.levelSelectMenus = new[] { levelManager.chapterMenu[1].menuGridOfButton.transform.parent.gameObject, levelManager.chapterMenu[2].menuGridOfButton.transform.parent.gameObject };
 
         levelManager.playTutorialAgain = GameScenes.UiButton("Button_PlayTutorialAgain", canvas, "tutorial");
@@ -97,12 +102,16 @@ public static class SharedObjects
         levelManager.levelSelectBackButton.SetActive(false);
     }
 
-    private static LevelManager.ChapterMenu Chapter(LevelManager levelManager, string name, int maxLevels, Color color)
+    private static GameObject ChapterButton(LevelManager levelManager, string name, Color color)
     {
         GameObject chapterButton = GameScenes.UiButton("ChapterButton_" + name, levelManager.scrollObject, null, name);
         chapterButton.GetComponent<Image>().color = color;
         chapterButton.AddComponent<UIDisableChapterButton>();
+        return chapterButton;
+    }
 
+    private static LevelManager.ChapterMenu Chapter(LevelManager levelManager, string name, int maxLevels, Color color)
+    {
         GameObject menu = GameScenes.New("LevelSelect_" + name, levelManager.gameObject);
         menu.AddComponent<Animator>();
 
@@ -116,7 +125,6 @@ public static class SharedObjects
             imageButtonPressed = GameScenes.Blank("Button_" + name + "_Pressed"),
             imageButtonLocked = GameScenes.Blank("Button_" + name + "_Locked"),
             cutsceneName = name,
-            chapterButton = chapterButton,
         };
     }
 
@@ -147,7 +155,7 @@ public static class SharedObjects
     internal static void MenuMusic()
     {
         GameObject music = GameScenes.New("Music");
-        AudioSource source = GameScenes.Sound(music, "Song_Menu");
+        AudioSource source = GameScenes.Sound(music, "Song_Menu", true);
         source.loop = true;
         ToggleSoundFromSettings toggle = music.AddComponent<ToggleSoundFromSettings>();
         toggle.isMusic = true;

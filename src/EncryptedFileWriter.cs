@@ -212,6 +212,9 @@ public class EncryptedFileWriter
                         catch (System.Exception ex)
                         {
                             Debug.Log("Error loading backup file: resetting data. " + ex.Message);
+                            tdesReader.Close();
+                            tdesStream.Close();
+                            tdesFile.Close();
                             return string.Empty;
                         }
                         tdesReader.Close();

@@ -476,7 +476,7 @@ public class LevelManager : MonoBehaviour
 
     public void SetUnlockAllLevelsCheat(bool AreLevelsUnlocked)
     {
-        for (int i = 1; i <= maxLevelsInGame - levelStartOffset; i++)
+        for (int i = 1; i < maxLevelsInGame; i++)
             SecurePlayerPrefs.SetInt("Level" + i.ToString() + "Unlocked", AreLevelsUnlocked ? 1 : 0);
         SecurePlayerPrefs.Save();
         RefreshAllButton();

@@ -3,13 +3,22 @@ using UnityEngine;
 
 public class UIChooseLanguageScreen : MonoBehaviour
 {
-    /// <summary>
-    /// Stores the language and marks it chosen, which lets LevelManager start the tutorial.
-    /// </summary>
-    public void ChooseLanguage(int language)
+    private void Start()
     {
-        GameSettings.Instance.ActiveLanguage = (LanguageType)language;
+        // Once a language was chosen the screen stays hidden, yet callable for a later change.
+        if (SecurePlayerPrefs.GetInt("SetLanguage") == 1)
+            GetComponent<Canvas>().enabled = false;
+    }
+
+    /// <summary>
+    /// Stores the language and marks it chosen; on the first run this starts the tutorial.
+    /// </summary>
+    public void ChooseLanguage(int Language)
+    {
+        GameSettings.Instance.ActiveLanguage = (LanguageType)Language;
         SecurePlayerPrefs.SetInt("SetLanguage", 1);
         SecurePlayerPrefs.Save();
+        if (SecurePlayerPrefs.GetInt("LoadTutorial") == 0)
+            GameObject.Find("CanvasLevelSelect").GetComponent<LevelManager>().GoToTutorial();
     }
 }

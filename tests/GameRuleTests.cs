@@ -167,8 +167,6 @@ public class GameRuleTests
         lm = F<LevelManager>("CanvasLevelSelect");
         Assert.Equal("1", lm.GetLevelNumberName());
         Assert.True(lm.levelButtons[1].GetComponent<Button>().interactable);
-        SecurePlayerPrefs.SetInt("Level2Unlocked", 1);
-        SecurePlayerPrefs.SetInt("Level4Unlocked", 1);
         lm.SetUnlockAllLevelsCheat(true);
         TestWorld.ReloadPrefs();
         Assert.True(lm.IsLevelUnlocked(1) && F<Button>("ChapterButton_Forest").interactable && F<Button>("ChapterButton_Swamp").interactable);

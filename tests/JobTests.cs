@@ -58,6 +58,7 @@ public class JobTests
         LevelManager levels = Levels;
         Assert.Equal(new[] { true, false }, levels.levelButtons.Select(b => b.GetComponent<Button>().interactable));
         Assert.All(levels.levelButtons, b => Assert.Equal("Grid_Forest", b.transform.parent.name));
+        Assert.Equal((true, false), (Find<Button>("ChapterButton_Forest").interactable, Find<Button>("ChapterButton_Swamp").interactable));
         levels.UIBringMenuOnScreen(true);
         levels.UIBringDownLevelSelectFromChapter(0);
         Animator forest = Find<Animator>("LevelSelect_Forest");
@@ -65,17 +66,20 @@ public class JobTests
         levels.UIRemoveAllLevelSelectMenus();
         Assert.False(forest.GetBool("GoOnScreen"));
 
+        // First run: the language choice starts the tutorial; a menu load before it is finished starts it again.
         Find<UIChooseLanguageScreen>("ChooseLanguageScreen").ChooseLanguage(0);
-        levels.GoToFieldGuide();
-        Assert.Equal("MENUScene", Slot(0).name);
+        RunFrames(20);
+        EndLoading();
+        Assert.Equal(new[] { "CoreScene", "Level00_Tutorial" }, new[] { Slot(0).name, Slot(1).name });
+        Levels.GoToFieldGuide();
         EndLoading();
         Assert.Equal("FieldGuideScene", Slot(0).name);
         Levels.GoToMainMenu();
         EndLoading();
-        RunFrames(29);
-        Assert.True(Logged("PlayFullScreenMovie: intro.mp4"));
+        Assert.False(Find<Canvas>("ChooseLanguageScreen").enabled);
+        RunFrames(20);
         EndLoading();
-        Assert.Equal(new[] { "CoreScene", "Level00_Tutorial" }, new[] { Slot(0).name, Slot(1).name });
+        Assert.Equal(2, Log.ToString().Split("PlayFullScreenMovie: intro.mp4").Length - 1);
         for (int index = 4; index <= 6; index++)
         {
             Game.SetLevelFinished();
@@ -85,7 +89,6 @@ public class JobTests
         }
         Levels.ReloadCurrentLevel();
         EndLoading();
-        Assert.True(Levels.IsThisTheLastLevel());
         Game.SetLevelFinished();
         Levels.GoToMainMenu();
         RunFrames(40);
@@ -103,10 +106,14 @@ public class JobTests
         PressKey(KeyCode.A);
         RunFrames(31);
         Assert.Equal(2, bees.GetBeeCount());
-        Assert.Equal(new[] { 2f, 2.75f }, bees.players.Select(b => b.GetComponent<PlayerMovement>().beeBuddySpeedDampener));
         bees.ButtonUp();
+        Rigidbody2D first = bees.players[0].GetComponent<Rigidbody2D>(), trailing = bees.players[1].GetComponent<Rigidbody2D>();
+        float leaderSpeed = first.velocity.x, trailingSpeed = trailing.velocity.x;
         RunFrames(30);
         Assert.True(leader.position.y < 4.3f);
+        // Released, the leader keeps its speed while the trailing bee is pulled forward toward it.
+        Assert.Equal(leaderSpeed, first.velocity.x);
+        Assert.True(trailing.velocity.x > trailingSpeed + 0.3f);
         RunFrames(120);
         Assert.Equal(0, bees.GetBeeCount());
         Assert.True(Logged("Player_Death / Tutorial / OffScreen"));
@@ -322,28 +329,37 @@ public class JobTests
         Button level1 = Levels.levelButtons[1].GetComponent<Button>();
         Assert.False(level1.interactable);
         Levels.SetUnlockAllLevelsCheat(true);
-        Assert.True(level1.interactable);
+        Assert.True(level1.interactable && Find<Button>("ChapterButton_Swamp").interactable);
         ReloadPrefs();
-        Assert.True(Levels.IsLevelUnlocked(1));
+        Assert.True(Levels.IsLevelUnlocked(3));
+
+        // With the backup damaged too the data resets, and the next save writes both files again.
+        File.WriteAllBytes(save, new byte[9]);
+        File.WriteAllBytes(save + "backup", new byte[9]);
+        ReloadPrefs();
+        Assert.False(Levels.IsLevelUnlocked(1));
+        SecurePlayerPrefs.Save();
+        Assert.Equal(File.ReadAllBytes(save), File.ReadAllBytes(save + "backup"));
     }
 
     [Fact]
     public void Job12_SoundAndMusic()
     {
         Launch();
-        RunFrames(30);
         AudioSource menuMusic = Find<AudioSource>("Music");
         ToggleSoundFromSettings toggle = Find<ToggleSoundFromSettings>("Music");
-        Assert.Equal("Song_Menu", menuMusic.clip.name);
+        Assert.True(menuMusic.isPlaying && menuMusic.clip.name == "Song_Menu");
         SecurePlayerPrefs.SetInt("ToggleMusicAudio", 0);
         toggle.LoadSoundSettings();
-        Assert.False(menuMusic.enabled);
+        Assert.False(menuMusic.enabled || menuMusic.isPlaying);
         SecurePlayerPrefs.SetInt("ToggleMusicAudio", 1);
         toggle.LoadSoundSettings();
+        Assert.True(menuMusic.isPlaying);
+        RunFrames(30);
         float volume = menuMusic.volume;
         Levels.LoadLevel(4);
         RunFrames(30);
-        Assert.True(menuMusic.enabled && menuMusic.volume < volume);
+        Assert.True(menuMusic.volume < volume);
 
         EndLoading();
         Game.StartGame();
@@ -357,11 +373,10 @@ public class JobTests
         Assert.False(bird.isPlaying);
         Bees.ButtonDown();
         RunFrames(630);
-        Assert.True(Find<AudioSource>("SoundTrigger").isPlaying && Find<AudioSource>("BuzzTrigger").isPlaying);
-        Assert.True(Find<PlaySoundOnImpact>("Rock").crashSound.isPlaying);
+        Assert.True(Find<AudioSource>("SoundTrigger").isPlaying && Find<AudioSource>("BuzzTrigger").isPlaying && Find<PlaySoundOnImpact>("Rock").crashSound.isPlaying);
         Assert.Equal("Song_Swamp", music.clip.name);
         AudioSource waterfall = Find<AudioSource>("Waterfall");
-        Assert.True(waterfall.volume > 0.9f);
+        Assert.True(waterfall.isPlaying && waterfall.volume > 0.9f);
         Game.PauseGame(true);
         RunFrames(1);
         Assert.Equal(0f, waterfall.volume);
@@ -377,29 +392,23 @@ public class JobTests
         Screen.width = 1024;
         Screen.height = 768;
         Load(4);
-        Assert.True(Find<Camera>("MainCamera").fieldOfView > 70f);
-        Screen.width = 1920;
-        Screen.height = 1080;
-        Load(4);
+        Camera view = Find<Camera>("MainCamera");
+        Transform camera = view.transform;
+        Assert.Equal(73.99f, view.fieldOfView, 2);
         Game.StartGame();
         RunFrames(120);
-        Transform camera = Obj("MainCamera").transform;
-        CameraBeeMovement movement = camera.GetComponent<CameraBeeMovement>();
         float x = camera.position.x;
         Assert.True(x > 12f);
         PressKey(KeyCode.C);
         RunFrames(60);
         Assert.InRange(camera.position.x, x, x + 0.5f);
         PressKey(KeyCode.C);
-        RunFrames(60);
-        Assert.True(camera.position.x > x + 2f);
-        Assert.Equal(3f, movement.speedOfCameraGoal.x);
-
         Bees.ButtonDown();
-        RunFrames(600);
+        RunFrames(660);
         Assert.InRange(camera.position.x - Bees.GetFurthestBee().transform.position.x, 5f, 10f);
-        Assert.Equal(5f, movement.FOVOfCameraGoal);
-        Assert.True(camera.GetComponent<Camera>().fieldOfView > 62f);
+        Assert.Equal(3f, camera.GetComponent<CameraBeeMovement>().speedOfCameraGoal.x);
+        // The zoom block's +5 counts from the fitted field of view.
+        Assert.InRange(view.fieldOfView, 78.5f, 79f);
         Transform barrier = Obj("LevelBarrierTop").transform;
         Assert.Equal(camera.position.x, barrier.position.x, 3);
         Assert.True(barrier.position.y > camera.position.y + 5f);

@@ -237,6 +237,8 @@ public static class Engine
         foreach (Component c in go.components.ToArray())
             if (c is MonoBehaviour m && !m.destroyed && IsLive(go) && go.activeInHierarchy)
                 Wake(m);
+            else if (c is AudioSource source && source.playOnAwake)
+                source.Play();
         foreach (Transform child in go.transform.children.ToArray())
             if (IsLive(child.gameObject) && child.gameObject.activeInHierarchy)
                 WakeTree(child.gameObject);
