@@ -1,6 +1,8 @@
-// Breakable stick: puts its parts back where, and on the layer, they started when enemies reset.
 using UnityEngine;
 
+/// <summary>
+/// Puts the stick's parts back where, and on the layer, they started when enemies reset.
+/// </summary>
 public class BreakableStickReset : MonoBehaviour
 {
     public GameObject[] stickParts;
@@ -36,11 +38,6 @@ public class BreakableStickReset : MonoBehaviour
             stickParts[i].transform.rotation = startRotations[i];
             // PlayerStuckInStick moves parts near a stuck bee onto layer 9.
             stickParts[i].layer = startLayers[i];
-
-            // A fallen part stops where it is put back.
-            Rigidbody2D partBody = stickParts[i].GetComponent<Rigidbody2D>();
-            if (partBody != null)
-                partBody.velocity = new Vector2(0, 0);
         }
     }
 }

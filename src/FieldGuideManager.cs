@@ -16,8 +16,7 @@ public class FieldGuideManager : MonoBehaviour
     //current amount of enemies and flowers
     public int maxAmountOfEnemies = 11;
     /// <summary>
-    /// These counts must not exceed the key list lengths, since loops and random picks index the
-    /// lists up to them.
+    /// How many flower entries the guide has; Awake builds plantKeyList from it.
     /// </summary>
     public int maxAmountOfFlowers = 20;
 

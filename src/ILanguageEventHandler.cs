@@ -1,4 +1,6 @@
-// Implemented by anything that redraws itself when LanguageManager reports a new active language.
+/// <summary>
+/// Implemented by anything that redraws itself when LanguageManager reports a new active language.
+/// </summary>
 public interface ILanguageEventHandler
 {
     void OnLanguageUpdated(LanguageType _language);

@@ -1,6 +1,8 @@
-// Bee animation: the flying flag, and a death animation after which the bee goes back to the pool.
 using UnityEngine;
 
+/// <summary>
+/// Sets the bee's flying flag; after the death animation the bee goes back to the pool.
+/// </summary>
 public class PlayerAnimationController : MonoBehaviour
 {
     public Animator animator;
@@ -22,8 +24,8 @@ public class PlayerAnimationController : MonoBehaviour
     public void KillPlayerAnimation(string NameOfDeathAnimation)
     {
         animator.Play(NameOfDeathAnimation);
-        // Stands in for the event at the end of the death clip; scaled time, so it waits while
-        // the game is paused.
+        // The bee goes back to the pool once the death animation has played; the wait holds
+        // while the game is paused.
         Invoke("ReturnToPool", deathAnimationTime);
     }
 

@@ -1,6 +1,8 @@
-// Bee sprites: draws them at a sorting-order offset so overlapping pooled bees keep a fixed order.
 using UnityEngine;
 
+/// <summary>
+/// Draws the bee's sprites at a sorting-order offset so overlapping pooled bees keep a fixed order.
+/// </summary>
 public class PlayerAnimationFade : MonoBehaviour
 {
     private SpriteRenderer[] spriteRenderers;

@@ -1,6 +1,8 @@
-// Bounce power-up: while its time lasts, the bee is pushed off whatever it collides with.
 using UnityEngine;
 
+/// <summary>
+/// Bounce power-up: while its time lasts, the bee is pushed off whatever it collides with.
+/// </summary>
 public class PlayerBounce : MonoBehaviour
 {
     public float bounceForce = 500f;
@@ -26,7 +28,7 @@ public class PlayerBounce : MonoBehaviour
         timeToBounce = TimeToBounce;
     }
 
-    private void PlayerReset()
+    public void PlayerReset()
     {
         timeToBounce = 0;
     }

@@ -1,6 +1,8 @@
-// Shrink and grow power-ups: the bee's scale changes for a time, then goes back to 1.
 using UnityEngine;
 
+/// <summary>
+/// Shrink and grow power-ups: the bee's scale changes for a time, then goes back to 1.
+/// </summary>
 public class PlayerChangeSize : MonoBehaviour
 {
     private float timeToChangeSize = 0f;
@@ -27,7 +29,7 @@ public class PlayerChangeSize : MonoBehaviour
         SetSize(1 + ChangeSizeAmount);
     }
 
-    private void PlayerReset()
+    public void PlayerReset()
     {
         timeToChangeSize = 0;
         SetSize(1);

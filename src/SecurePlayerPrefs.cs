@@ -1,4 +1,3 @@
-// PlayerPrefs kept in the encrypted save file: one "key=type:value" line each, key and text escaped.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -6,8 +5,9 @@ using System.Text;
 using UnityEngine;
 
 /// <summary>
-/// Values live in memory, read once per persistentDataPath and written only by Save. A missing key,
-/// or one stored as another type, reads 0, 0f or "".
+/// PlayerPrefs kept in the encrypted save file: one "key=type:value" line each, key and text
+/// escaped. Values live in memory, read once per persistentDataPath and written only by Save. A
+/// missing key, or one stored as another type, reads 0, 0f or "".
 /// </summary>
 public static class SecurePlayerPrefs
 {

@@ -1,6 +1,8 @@
-// The first-run language picker on the ChooseLanguageScreen object; each button passes its LanguageType value.
 using UnityEngine;
 
+/// <summary>
+/// The first-run language picker; each button passes its LanguageType value.
+/// </summary>
 public class UIChooseLanguageScreen : MonoBehaviour
 {
     private void Start()

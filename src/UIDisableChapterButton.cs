@@ -1,4 +1,3 @@
-// Chapter button: a locked chapter can't be pressed.
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-// Game over screen: shows or hides its canvas.
 using UnityEngine;
 
 public class UIGameOverScreen : MonoBehaviour

@@ -1,6 +1,8 @@
-// Level start canvas: shows the level title, or the "tap to play" text after a restart.
 using UnityEngine;
 
+/// <summary>
+/// Shows the level title, or the "tap to play" text after a restart.
+/// </summary>
 public class UILevelStartDisplay : MonoBehaviour
 {
     public GameObject levelTitle;

@@ -1,6 +1,8 @@
-// Lives counter: one icon per life left, or the unlimited-lives graphic in their place.
 using UnityEngine;
 
+/// <summary>
+/// Shows one icon per life left, or the unlimited-lives graphic in their place.
+/// </summary>
 public class UIPlayerAttemptsCounter : MonoBehaviour
 {
     public GameObject[] lifeIcons;
@@ -11,20 +13,17 @@ public class UIPlayerAttemptsCounter : MonoBehaviour
     public void SetLives(int Lives)
     {
         livesShown = Lives;
-        if (livesShown > lifeIcons.Length)
-            livesShown = lifeIcons.Length;
 
         for (int i = 0; i < lifeIcons.Length; i++)
         {
             lifeIcons[i].SetActive(i < livesShown);
         }
 
-        if (unlimitedGraphic != null)
-            unlimitedGraphic.SetActive(false);
+        unlimitedGraphic.SetActive(false);
     }
 
     /// <summary>
-    /// Plays the last shown icon's "RemoveLife" trigger, when it has an Animator, and hides it.
+    /// Plays the last shown icon's "RemoveLife" trigger and hides it.
     /// </summary>
     public void RemoveLifeWithAnimation()
     {
@@ -34,9 +33,7 @@ public class UIPlayerAttemptsCounter : MonoBehaviour
         livesShown -= 1;
         GameObject lifeIcon = lifeIcons[livesShown];
 
-        Animator animator = lifeIcon.GetComponent<Animator>();
-        if (animator != null)
-            animator.SetTrigger("RemoveLife");
+        lifeIcon.GetComponent<Animator>().SetTrigger("RemoveLife");
 
         lifeIcon.SetActive(false);
     }

@@ -1,6 +1,9 @@
-// Shows one random bee fact from the facts file on the loading screen, unless an ad is about to play.
 using UnityEngine;
 
+/// <summary>
+/// Shows one random bee fact from the facts file on the loading screen, unless an ad is about
+/// to play.
+/// </summary>
 public class UIRandomBeeFacts : MonoBehaviour
 {
     public TextAsset factsFile;

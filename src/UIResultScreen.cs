@@ -1,7 +1,9 @@
-// Result screen at the end of a level: shows the nectar collected and grants what finishing a level earns.
 using UnityEngine;
 using UnityEngine.UI;
 
+/// <summary>
+/// Shows the nectar collected at the end of a level and grants what finishing a level earns.
+/// </summary>
 public class UIResultScreen : MonoBehaviour
 {
     public Text nectarCollectedText;

@@ -1,4 +1,3 @@
-// Slow-motion vignette: turns the Image on this object on or off.
 using UnityEngine;
 using UnityEngine.UI;
 

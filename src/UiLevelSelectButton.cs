@@ -1,4 +1,3 @@
-// Level select button: labelled with its level number, locked until the level is unlocked, loads the level on click.
 using UnityEngine;
 using UnityEngine.UI;
 

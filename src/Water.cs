@@ -1,6 +1,9 @@
-// Water surface: a row of spring points that a splash sets moving and that pass the wave along (nothing is drawn).
 using UnityEngine;
 
+/// <summary>
+/// Water surface: a row of spring points that a splash sets moving and that pass the wave along;
+/// nothing is drawn.
+/// </summary>
 public class Water : MonoBehaviour
 {
     public int nodeCount = 20;
