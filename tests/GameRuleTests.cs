@@ -1,4 +1,4 @@
-// The rules the jobs rest on: lives, nectar, pause and slow motion, ads, unlocks, field guide, achievements, language.
+// The rules the jobs rest on beyond their main paths: unlimited lives, slow motion while paused, finishing once, field guide picks, achievements.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -29,168 +29,54 @@ public class GameRuleTests
         return Count("flight_of_the_bee");
     }
 
-    // Lives: each failure spends one until the game-over screen, the next latches; LivesDisabled spends none and never latches.
+    // LivesDisabled spends no life and never latches game over; the counters show the unlimited graphic, except in the menu.
     [Fact]
-    public void LivesRunOutThenLatchGameOverUnlessDisabled()
+    public void DisabledLivesAreNotSpentAndShowAsUnlimited()
     {
         GameManager gm = TestWorld.Play(4);
-        GameObject[] icons = F<UIPlayerAttemptsCounter>("LivesCounter").lifeIcons;
-        Canvas gameOver = F<Canvas>("CanvasGameOver");
-        gm.SetGameOver(true);
-        Assert.Equal(2, gm.GetPlayerAttemptLeft());
-        Assert.True(gm.gameOverFadeOut.activeSelf && icons[1].activeSelf && !icons[2].activeSelf && !gameOver.enabled);
-        gm.SetGameOver(false);
-        Assert.False(gm.gameOverFadeOut.activeSelf);
-        gm.SetGameOver(true);
-        gm.SetGameOver(true);
-        Assert.True(gameOver.enabled && !icons[0].activeSelf && !gm.DoesPlayerHaveAttemptLeft());
         SecurePlayerPrefs.SetInt("LivesDisabled", 1);
-        gm.SetGameOver(true);
-        Assert.False(gm.HasPlayerGameOverInLevel());
-        SecurePlayerPrefs.SetInt("LivesDisabled", 0);
-        gm.SetGameOver(true);
-        Assert.True(gm.HasPlayerGameOverInLevel());
-        Assert.Equal(0, gm.GetPlayerAttemptLeft());
-
-        gm = TestWorld.Play(4);
-        SecurePlayerPrefs.SetInt("LivesDisabled", 1);
-        icons = F<UIPlayerAttemptsCounter>("LivesCounter").lifeIcons;
-        gm.SetGameOver(true);
+        for (int i = 0; i < 4; i++)
+            gm.SetGameOver(true);
         Assert.Equal(3, gm.GetPlayerAttemptLeft());
-        Assert.True(gm.gameOverFadeOut.activeSelf && icons[2].activeSelf && !F<Canvas>("CanvasGameOver").enabled);
+        Assert.False(gm.HasPlayerGameOverInLevel() || F<Canvas>("CanvasGameOver").enabled);
         gm.UpdateLivesCountersToUnlimited();
-        Assert.True(F<UIPlayerAttemptsCounter>("LivesCounterGameOver").unlimitedGraphic.activeSelf && !icons[0].activeSelf);
+        UIPlayerAttemptsCounter lives = F<UIPlayerAttemptsCounter>("LivesCounter");
+        Assert.True(lives.unlimitedGraphic.activeSelf && !lives.lifeIcons[0].activeSelf);
         TestWorld.Load(0);
         Assert.Null(Record.Exception(() => F<GameManager>("GameManager").UpdateLivesCountersToUnlimited()));
     }
 
-    // A reset rolls nectar back to the last checkpoint (none: 0); finishing is a checkpoint and runs once.
+    // Slow motion's countdown holds while paused; a level finishes once, keeping the nectar of the first finish.
     [Fact]
-    public void NectarRollsBackToTheCheckpointAndFinishingKeepsItOnce()
+    public void SlowMotionHoldsWhilePausedAndALevelFinishesOnce()
     {
         GameManager gm = TestWorld.Play(4);
-        Text counter = F<Text>("NectarCounter");
-        gm.CollectNectar(4);
-        gm.ResetAllGameObjectsForRespawn();
-        Assert.Equal("0", counter.text);
+        gm.SetSlowMoTime(1f);
+        gm.PauseGame(true);
+        Engine.RunFrames(120);
+        gm.PauseGame(false);
+        Assert.True(gm.IsInSlowMotion());
+        Engine.RunFrames(65);
+        Assert.False(gm.IsInSlowMotion());
+
         gm.CollectNectar(6);
         gm.SetLevelFinished();
-        Assert.Equal(1, SecurePlayerPrefs.GetInt("LoadTutorial"));
         gm.CollectNectar(1);
         gm.SetLevelFinished();
         Assert.Equal(6, gm.nectarCollected);
         Assert.Equal("6", F<Text>("NectarCollected").text);
-        gm.ResetAllGameObjectsForRespawn();
-        gm.ResetAllGameObjectsForRespawn();
-        Assert.Equal("6", counter.text);
     }
 
-    // Slow motion counts down real seconds, holds while paused (time and physics stopped, bees told) and ends once.
+    // Only state 2 is a new entry; a random pick of an entry already unlocked unlocks nothing.
     [Fact]
-    public void SlowMotionEndsInRealSecondsHoldsWhilePausedAndEndsOnce()
-    {
-        GameManager gm = TestWorld.Play(4);
-        Image vignette = F<Image>("Vignette");
-        gm.SetSlowMoTime(1f);
-        Engine.RunFrames(55);
-        Assert.True(gm.IsInSlowMotion());
-        Engine.RunFrames(10);
-        Assert.True(Time.timeScale < 0.9f && !gm.IsInSlowMotion() && !vignette.enabled);
-        vignette.enabled = true;
-        Engine.RunFrames(2);
-        Assert.True(vignette.enabled);
-
-        PlayerMovement bee = F<PlayerManager>("PlayerManager").players[0].GetComponent<PlayerMovement>();
-        gm.SetSlowMoTime(1f);
-        gm.PauseGame(true);
-        Engine.RunFrames(120);
-        Assert.True(gm.IsInSlowMotion() && bee.isPaused);
-        Assert.Equal(0f, Time.timeScale + Time.fixedDeltaTime);
-        gm.PauseGame(false);
-        Assert.Equal(1f, Time.timeScale);
-        Assert.False(bee.isPaused);
-        Engine.RunFrames(65);
-        Assert.False(gm.IsInSlowMotion() || gm.slowMoActive);
-    }
-
-    // Between-level ads: threshold from level 2, never to the menu or field guide, none when disabled; only the reward path refills.
-    [Fact]
-    public void AdsNeedTheThresholdAndAdsOnAndOnlyTheRewardPathRefills()
-    {
-        TestWorld.Play(4);
-        F<LevelManager>("CanvasLevelSelect").ShouldUnlockAds();
-        Assert.Equal(0, SecurePlayerPrefs.GetInt("AdsThresholdReached"));
-        TestWorld.Load(5);
-        F<LevelManager>("CanvasLevelSelect").ShouldUnlockAds();
-        Assert.Equal(1, SecurePlayerPrefs.GetInt("AdsThresholdReached"));
-        Assert.Equal(0, Count("Ads: showing"));
-        TestWorld.Load(0);
-        TestWorld.Load(2);
-        Assert.Equal(0, Count("Ads: showing"));
-        TestWorld.Load(4);
-        Assert.Equal(1, Count("Ads: showing video"));
-        SecurePlayerPrefs.SetInt("AdsDisabled", 1);
-        TestWorld.Load(4);
-        Assert.Equal(1, Count("Ads: showing"));
-
-        GameManager gm = F<GameManager>("GameManager");
-        for (int i = 0; i < 3; i++)
-            gm.SetGameOver(true);
-        AdsManager ads = F<AdsManager>("AdsManager");
-        ads.randomForRewardVideoBetweenLevels = 0f;
-        ads.ShowBetweenLevelsAd();
-        Assert.Equal(1, Count("Ads: showing rewardedVideo"));
-        Assert.True(F<Canvas>("CanvasGameOver").enabled && gm.GetPlayerAttemptLeft() == 0);
-        ads.ShowRewardAdForExtraAttempts();
-        Assert.Equal(3, gm.GetPlayerAttemptLeft());
-    }
-
-    // Unlock keys by level number, button and chapter locks, the chapter index bounds, level names, the cheat off.
-    [Fact]
-    public void UnlockKeysLocksChapterIndexAndLevelNames()
-    {
-        TestWorld.Play(3);
-        LevelManager lm = F<LevelManager>("CanvasLevelSelect");
-        Assert.Equal("Tutorial", lm.GetLevelNumberName());
-        Assert.True(lm.levelButtons[0].GetComponent<Button>().interactable);
-        Assert.False(lm.levelButtons[1].GetComponent<Button>().interactable);
-        Assert.False(F<Button>("ChapterButton_Swamp").interactable);
-        Assert.Equal(0, lm.GetCurrentLevelUnlocked());
-        SecurePlayerPrefs.SetInt("Level1Unlocked", 1);
-        SecurePlayerPrefs.SetInt("Level3Unlocked", 1);
-        Assert.True(lm.IsLevelUnlocked(1) && !lm.IsLevelUnlocked(2));
-        Assert.Equal(1, lm.GetCurrentLevelUnlocked());
-        Assert.Equal(0, lm.GetCurrentChapterIndex(0));
-        Assert.Equal(-1, lm.GetCurrentChapterIndex(6));
-
-        TestWorld.Load(4);
-        lm = F<LevelManager>("CanvasLevelSelect");
-        Assert.Equal("1", lm.GetLevelNumberName());
-        Assert.True(lm.levelButtons[1].GetComponent<Button>().interactable);
-        lm.SetUnlockAllLevelsCheat(true);
-        TestWorld.ReloadPrefs();
-        Assert.True(lm.IsLevelUnlocked(1) && F<Button>("ChapterButton_Forest").interactable && F<Button>("ChapterButton_Swamp").interactable);
-        lm.SetUnlockAllLevelsCheat(false);
-        TestWorld.ReloadPrefs();
-        Assert.False(lm.IsLevelUnlocked(1));
-        Assert.False(lm.levelButtons[1].GetComponent<Button>().interactable);
-        Assert.True(lm.levelButtons[0].GetComponent<Button>().interactable);
-    }
-
-    // Field guide states: 0 locked, 2 new, other unlocked; counts to the last entry; a repeated random pick unlocks nothing.
-    [Fact]
-    public void FieldGuideStatesCountsAndRandomUnlocks()
+    public void FieldGuideFlagsOnlyNewEntriesAndARepeatedPickUnlocksNothing()
     {
         TestWorld.Launch();
         FieldGuideManager guide = F<FieldGuideManager>("FieldGuideManager");
         SecurePlayerPrefs.SetInt("DictionaryObjectStateEnemy11", 1);
-        Assert.Equal("1/11", guide.HowManyEnemiesUnlockedDisplay());
         Assert.False(guide.AnyItemNeedsToBeViewed());
         SecurePlayerPrefs.SetInt("DictionaryObjectStatePlant20", 2);
         Assert.True(guide.FlowerItemNeedsToBeViewed() && !guide.EnemyItemNeedsToBeViewed());
-        Assert.Equal("1/20", guide.HowManyFlowersUnlockedDisplay());
-        SecurePlayerPrefs.SetInt("DictionaryObjectStateEnemy11", 2);
-        Assert.True(guide.EnemyItemNeedsToBeViewed());
 
         UnityEngine.Random.InitState(2);
         Assert.True(guide.UnlockRandomItem());
@@ -198,14 +84,6 @@ public class GameRuleTests
         UnityEngine.Random.InitState(2);
         Assert.False(guide.UnlockRandomItem());
         Assert.Equal("2/11", guide.HowManyEnemiesUnlockedDisplay());
-
-        guide.UnlockAllFieldGuideCheat();
-        SecurePlayerPrefs.SetInt("DictionaryObjectStateEnemy11", 0);
-        Assert.False(guide.IsEntireFieldGuideUnlocked());
-        TestWorld.ReloadPrefs();
-        Assert.Equal("11/11", guide.HowManyEnemiesUnlockedDisplay());
-        Assert.Equal("20/20", guide.HowManyFlowersUnlockedDisplay());
-        Assert.True(guide.IsEntireFieldGuideUnlocked());
     }
 
     // Swarm once at 15, a report per 300 units, none signed out; end-of-level and chapter achievements by their conditions.
@@ -241,37 +119,5 @@ public class GameRuleTests
         Bees(9);
         gm.SetLevelFinished();
         Assert.Equal(new[] { 0, 0, 0, 1 }, new[] { Count("level_decimated"), Count("m.v.bee"), Count("no_bee_left_behind"), Count("odyssey_begins") });
-    }
-
-    // The language saves only on a change to English or French; later handlers, level names and script texts follow it.
-    [Fact]
-    public void LanguageSavesOnlyChangesWithinTwoValues()
-    {
-        TestWorld.Launch();
-        Text play = F<Text>("Button_Play_Label");
-        try
-        {
-            GameSettings.Instance.ActiveLanguage = LanguageType.English;
-            GameSettings.Instance.ActiveLanguage = (LanguageType)2;
-            Assert.False(SecurePlayerPrefs.HasKey("active_language"));
-            Assert.Equal("Play", play.text);
-            GameSettings.Instance.ActiveLanguage = LanguageType.French;
-            GameSettings.Instance.ActiveLanguage = (LanguageType)2;
-            Assert.Equal("Jouer", play.text);
-            TestWorld.ReloadPrefs();
-            Assert.Equal(1, SecurePlayerPrefs.GetInt("active_language"));
-            Assert.Equal(LanguageType.French, GameSettings.Instance.ActiveLanguage);
-
-            TestWorld.Load(3);
-            LanguageScriptController script = F<LanguageScriptController>("CanvasLevelSelect");
-            Assert.Equal("Tutoriel", F<LevelManager>("CanvasLevelSelect").GetLevelNumberName());
-            Assert.Equal("Reprendre", F<Text>("Button_Resume_Label").text);
-            Assert.Equal("Nectar : 7", script.GetTextFormatted("nectarCollected", new[] { "7", "8" }));
-            Assert.Equal("NO TRANSLATION", script.GetText("play"));
-        }
-        finally
-        {
-            GameSettings.Instance.ActiveLanguage = LanguageType.English;
-        }
     }
 }

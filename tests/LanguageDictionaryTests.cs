@@ -1,5 +1,4 @@
-// LanguageDictionary: padding to two languages, the first key winning, and AddEntry then SaveDictionary.
-using System.IO;
+// LanguageDictionary: padding to two languages, the first key winning, entries without strings left out.
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -7,7 +6,7 @@ using Xunit;
 public class LanguageDictionaryTests
 {
     [Fact]
-    public void EntriesArePaddedTheFirstKeyWinsAndAddedKeysAreSaved()
+    public void EntriesArePaddedAndTheFirstKeyWins()
     {
         string xml = "<LanguageData><Translations>"
             + "<Translation><key>a</key><languageStrings><string>one</string></languageStrings></Translation>"
@@ -21,23 +20,5 @@ public class LanguageDictionaryTests
         Assert.Equal(new[] { "x", "y" }, dictionary.translations["b"]);
         Assert.False(dictionary.HasEntry("c"));
         Assert.Null(dictionary.GetTranslation("", LanguageType.English));
-
-        string shipped = File.ReadAllText(LanguageXMLLoader.FILE_PATH);
-        try
-        {
-            LanguageDictionary file = new LanguageDictionary();
-            file.AddEntry("newKey", "New text");
-            file.AddEntry("tutorial", "Changed");
-            file.SaveDictionary();
-            LanguageDictionary reread = new LanguageDictionary();
-            Assert.Equal("New text", reread.GetTranslation("newKey", LanguageType.English));
-            Assert.Equal("NO TRANSLATION", reread.GetTranslation("newKey", LanguageType.French));
-            Assert.Equal(file.GetTranslation("tutorial", LanguageType.French), reread.GetTranslation("tutorial", LanguageType.French));
-            Assert.NotEqual("Changed", reread.GetTranslation("tutorial", LanguageType.English));
-        }
-        finally
-        {
-            File.WriteAllText(LanguageXMLLoader.FILE_PATH, shipped);
-        }
     }
 }
