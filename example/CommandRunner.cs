@@ -14,7 +14,7 @@ public class CommandRunner
     private readonly TextWriter output;
 
     // The transform's members that show prints.
-    private static readonly HashSet<string> TransformShown = new HashSet<string> { "position", "eulerAngles", "localScale", "parent", "childCount" };
+    private static readonly HashSet<string> TransformShown = new HashSet<string> { "position", "eulerAngles", "localScale", "parent" };
 
     // One instance of each plain (non-component, non-static) game class named by call, kept for the run.
     private readonly Dictionary<Type, object> plainInstances = new Dictionary<Type, object>();

@@ -11,6 +11,6 @@ public class BoxCollider2D : Collider2D
     {
         Vector3 s = transform.lossyScale;
         var half = new Vector2(size.x * Math.Abs(s.x) / 2f, size.y * Math.Abs(s.y) / 2f);
-        return Shape2D.Box(transform.TransformPoint(offset), half, transform.eulerAngles.z * Mathf.Deg2Rad);
+        return Shape2D.Box(transform.position, half, transform.eulerAngles.z * Mathf.Deg2Rad);
     }
 }

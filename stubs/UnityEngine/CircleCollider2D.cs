@@ -10,6 +10,6 @@ public class CircleCollider2D : Collider2D
     internal override Shape2D Shape()
     {
         Vector3 s = transform.lossyScale;
-        return Shape2D.Circle(transform.TransformPoint(offset), radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y)));
+        return Shape2D.Circle(transform.position, radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y)));
     }
 }

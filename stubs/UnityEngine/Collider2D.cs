@@ -4,7 +4,6 @@ namespace UnityEngine;
 public abstract class Collider2D : Behaviour
 {
     public bool isTrigger { get; set; }
-    public Vector2 offset { get; set; }
 
     // The Rigidbody2D on this object or the nearest parent that has one.
     public Rigidbody2D attachedRigidbody

@@ -15,7 +15,6 @@ public struct Color : IEquatable<Color>
 
     public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
     public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-    public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
     public bool Equals(Color other) { return r == other.r && g == other.g && b == other.b && a == other.a; }
     public override bool Equals(object other) { return other is Color c && Equals(c); }

@@ -12,6 +12,4 @@ public class Component : Object
 
     public T GetComponent<T>() { return go.GetComponent<T>(); }
     public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
-
-    public void SendMessage(string methodName) { go.SendMessage(methodName); }
 }

@@ -92,8 +92,6 @@ public sealed class GameObject : Object
             child.gameObject.Collect(list, includeInactive);
     }
 
-    public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { Messages.Send(this, methodName, value, options, false); }
-    public void SendMessage(string methodName, SendMessageOptions options) { Messages.Send(this, methodName, null, options, false); }
     public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { Messages.Send(this, methodName, parameter, options, true); }
     public void BroadcastMessage(string methodName, SendMessageOptions options) { Messages.Send(this, methodName, null, options, true); }
 

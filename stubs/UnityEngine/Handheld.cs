@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Handheld, the device's video player: it logs the movie it would play.
 namespace UnityEngine;
 
-public enum FullScreenMovieControlMode { Full = 0, Minimal = 1, CancelOnInput = 2, Hidden = 3 }
+public enum FullScreenMovieControlMode { CancelOnInput = 2 }
 
 public static class Handheld
 {

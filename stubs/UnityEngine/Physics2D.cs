@@ -33,7 +33,7 @@ public static class Physics2D
             if (RayHits(c.Shape(), origin, dir, out float t, out Vector2 normal) && t <= nearest)
             {
                 nearest = t;
-                best = new RaycastHit2D { collider = c, point = origin + dir * t, normal = normal };
+                best = new RaycastHit2D { collider = c, normal = normal };
             }
         return best;
     }

@@ -18,7 +18,5 @@ public static class Resources
         return file == null ? null : new AudioClip(name, AudioClip.WavLength(file));
     }
 
-    public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-
     public static void UnloadUnusedAssets() { }
 }

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Screen: the screen size in pixels and the orientation settings.
 namespace UnityEngine;
 
-public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+public enum ScreenOrientation { LandscapeLeft = 3, AutoRotation = 5 }
 
 public static class Screen
 {

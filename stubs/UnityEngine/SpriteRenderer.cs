@@ -5,6 +5,5 @@ public class SpriteRenderer : Renderer
 {
     public Sprite sprite { get; set; }
     public Color color { get; set; } = Color.white;
-    public bool flipX { get; set; }
     public bool flipY { get; set; }
 }

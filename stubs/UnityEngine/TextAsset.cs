@@ -1,7 +1,4 @@
-// Stand-in for UnityEngine.TextAsset: a text file's contents as bytes and as text.
-using System.IO;
-using System.Text;
-
+// Stand-in for UnityEngine.TextAsset: a text file's contents as bytes.
 namespace UnityEngine;
 
 public class TextAsset : Object
@@ -11,13 +8,4 @@ public class TextAsset : Object
     public TextAsset(byte[] bytes) { data = (byte[])bytes.Clone(); }
 
     public byte[] bytes { get { return (byte[])data.Clone(); } }
-
-    public string text
-    {
-        get
-        {
-            using (var reader = new StreamReader(new MemoryStream(data), Encoding.UTF8, true))
-                return reader.ReadToEnd();
-        }
-    }
 }

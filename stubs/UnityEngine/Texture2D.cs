@@ -8,12 +8,10 @@ public class Texture2D : Object
     public Texture2D(int width, int height)
     {
         this.width = width;
-        this.height = height;
         pixels = new Color[width * height];
     }
 
     public int width { get; private set; }
-    public int height { get; private set; }
 
     public Color[] GetPixels() { return (Color[])pixels.Clone(); }
 

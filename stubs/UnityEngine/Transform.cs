@@ -26,14 +26,12 @@ public class Transform : Component
         set { localRotation = parentTf == null ? value : Quaternion.Inverse(parentTf.rotation) * value; }
     }
 
-    public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+    public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
     public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
     public Vector3 right { get { return rotation * Vector3.right; } }
 
     public Transform parent { get { return parentTf; } set { SetParent(value, true); } }
-
-    public int childCount { get { return children.Count; } }
 
     public Transform GetChild(int index) { return children[index]; }
 
