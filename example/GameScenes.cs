@@ -14,10 +14,9 @@ public static class GameScenes
     public const int FieldGuideIndex = 2;
     public const int LevelStartOffset = 3;
 
-    // LevelManager.maxLevelsInGame: IsThisTheLastLevel takes level maxLevelsInGame - 1 as the last, so
-    // the levels are 0 to 3 at build indices 3 to 6. Its button loop stops at build index
-    // maxLevelsInGame, so only levels 0 and 1 get buttons; 2 and 3 are reached by "next level".
-    public const int MaxLevelsInGame = 4;
+    // LevelManager.maxLevelsInGame: the last level's build index, so the levels 0 to 3 at build
+    // indices 3 to 6 each get a button and level 3 is the last.
+    public const int MaxLevelsInGame = 6;
 
     // LevelManager.menuLevelsStart: levels 2 and 3 may show behind the menu.
     public const int MenuLevelsStart = 5;

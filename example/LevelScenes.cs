@@ -89,10 +89,12 @@ public static class LevelScenes
         mantisSwing.rotation = new Vector3(0f, 0f, 1f);
         mantisSwing.speedOfRotation = 3f;
 
-        // Its middle pixel is yellow.
+        // Its sprite is the right half of a texture shared with another, as in an atlas; its middle pixel is yellow.
         GameObject crabSpider = GameScenes.New("FlowerCrabSpider", null, 100f, -6f);
         SpriteRenderer flower = crabSpider.AddComponent<SpriteRenderer>();
-        flower.sprite = GameScenes.Blank("Flower", Color.white, new Color(1f, 0.92f, 0.016f, 1f), Color.white);
+        Texture2D atlas = GameScenes.Blank("Flowers", Color.white, Color.white, Color.white, Color.white, new Color(1f, 0.92f, 0.016f, 1f), Color.white).texture;
+        flower.sprite = Sprite.Create(atlas, new Rect(3f, 0f, 3f, 1f), new Vector2(0.5f, 0.5f));
+        flower.sprite.name = "Flower";
         crabSpider.AddComponent<FlowerCrabSpider>().SpriteRenderer = flower;
 
         GameObject ledge = GameScenes.New("RockLedge", null, 105f, -3f);
@@ -129,7 +131,7 @@ public static class LevelScenes
         CameraHeightBlock heightBlock = height.AddComponent<CameraHeightBlock>();
         heightBlock.startHeightObject = GameScenes.New("HeightStart", null, 180f, 0f);
         heightBlock.endHeightObject = GameScenes.New("HeightEnd", null, 200f, 2f);
-        heightBlock.animationCurve = AnimationCurve.Linear(0f, 1f, 1f, 1f);
+        heightBlock.animationCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
     }
 
     internal static void BuildSwamp()

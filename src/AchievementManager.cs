@@ -127,7 +127,7 @@ public class AchievementManager : MonoBehaviour
         {
             socialManager.UnlockAchievement("achievement_no_bee_left_behind");
         }
-        // The flower count sent is the running session total, not the count for this level.
+        // A level loads with a new core scene and this manager, so the flower count is this level's.
         socialManager.UnlockIncrementalAchievement("achievement_pollination_nation", amountOfFlowersVisited, 10000f);
         CheckIfFieldGuideAllUnlocked();
         // Swarm size is reported as an increment after every level, so progress accumulates across

@@ -31,6 +31,6 @@ public class CameraHeightBlock : MonoBehaviour
 		{
 			return startHeight;
 		}
-		return Mathf.Lerp(startHeight, endHeight, num) * animationCurve.Evaluate(num);
+		return Mathf.Lerp(startHeight, endHeight, animationCurve.Evaluate(num));
 	}
 }

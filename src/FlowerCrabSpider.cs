@@ -7,8 +7,10 @@ public class FlowerCrabSpider : MonoBehaviour
 
 	private void Start()
 	{
-		// GetPixels needs a readable texture; this takes the pixel at half the array length.
+		// GetPixels needs a readable texture, row by row from the bottom left; this takes the pixel at
+		// the centre of the sprite's area in it.
 		Color[] pixels = SpriteRenderer.sprite.texture.GetPixels();
-		middleColor = pixels[Mathf.FloorToInt((float)pixels.Length * 1f / 2f)];
+		Vector2 middle = SpriteRenderer.sprite.textureRect.center;
+		middleColor = pixels[Mathf.FloorToInt(middle.y) * SpriteRenderer.sprite.texture.width + Mathf.FloorToInt(middle.x)];
 	}
 }

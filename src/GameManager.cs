@@ -168,7 +168,8 @@ public class GameManager : MonoBehaviour
         if (isGameOver)
         {
             // With lives disabled no life is spent and game over never latches; otherwise the last
-            // failure sets the level game over flag instead of spending a life.
+            // failure sets the level game over flag instead of spending a life, as does the game over
+            // screen below.
             if (DoesPlayerHaveAttemptLeft() || SecurePlayerPrefs.GetInt("LivesDisabled") == 1)
             {
                 if (SecurePlayerPrefs.GetInt("LivesDisabled") == 0)
@@ -198,6 +199,7 @@ public class GameManager : MonoBehaviour
             }
             else
             {
+                playerHasGotGameOverInLevel = true;
                 uiGameOverScreen.SetUIGameOver(true);
                 UpdateLivesCountersRemoveWithAnimation();
             }

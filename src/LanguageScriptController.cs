@@ -19,7 +19,8 @@ public class LanguageScriptController : MonoBehaviour
     }
 
     /// <summary>
-    /// Only keys listed in translationKeys are looked up; any other returns the placeholder.
+    /// Only keys listed in translationKeys are looked up; any other, or a listed key missing from the
+    /// translations, returns the placeholder.
     /// </summary>
     public string GetText(string _keyName)
     {
@@ -34,7 +35,7 @@ public class LanguageScriptController : MonoBehaviour
         {
             if (translationKeys[i] == _keyName)
             {
-                text = languageManager.GetTranslation(translationKeys[i]);
+                text = languageManager.GetTranslation(translationKeys[i]) ?? text;
                 break;
             }
         }

@@ -306,13 +306,13 @@ public class LevelManager : MonoBehaviour
 
     public bool IsThisTheLastLevel()
     {
-        if (maxLevelsInGame - 1 == GetLevelNumber())
+        if (maxLevelsInGame - levelStartOffset == GetLevelNumber())
             return true;
         return false;
     }
 
     /// <summary>
-    /// Takes a level number and compares levelToCheck + 1 with the chapter bounds. Returns -1 for
+    /// Takes a level number and compares its build index with the chapter bounds. Returns -1 for
     /// levels at or past the last bound.
     /// </summary>
     public int GetCurrentChapterIndex(int levelToCheck)
@@ -324,7 +324,7 @@ public class LevelManager : MonoBehaviour
         for (int i = 0; i < chapterMenu.Length-1; i++)
         {
             
-            if (levelToCheck+1 >= chapterMenu[i].chapterMaxLevels && levelToCheck+1 < chapterMenu[i + 1].chapterMaxLevels)
+            if (levelToCheck+levelStartOffset >= chapterMenu[i].chapterMaxLevels && levelToCheck+levelStartOffset < chapterMenu[i + 1].chapterMaxLevels)
             {
                 return i;
             }
@@ -476,7 +476,7 @@ public class LevelManager : MonoBehaviour
 
     public void SetUnlockAllLevelsCheat(bool AreLevelsUnlocked)
     {
-        for (int i = 1; i < maxLevelsInGame; i++)
+        for (int i = 1; i <= maxLevelsInGame - levelStartOffset; i++)
             SecurePlayerPrefs.SetInt("Level" + i.ToString() + "Unlocked", AreLevelsUnlocked ? 1 : 0);
         SecurePlayerPrefs.Save();
         RefreshAllButton();

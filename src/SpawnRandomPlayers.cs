@@ -13,10 +13,9 @@ public class SpawnRandomPlayers : MonoBehaviour
             GameObject[] spawnPosObjects = GameObject.FindGameObjectsWithTag("RandomPlayerMenuSpawnPos");
             if (spawnPosObjects.Length != 0)
             {
-                // The bound is re-rolled each pass and Random.Range with ints excludes the max, so
-                // with 3 positions at most 1 player spawns and with 2 or fewer the loop never
-                // runs.
-                for (int i = 0; i < Random.Range(1, spawnPosObjects.Length - 1); i++)
+                // Spawns 1 to all of the positions; Random.Range with ints excludes the max.
+                int amountToSpawn = Random.Range(1, spawnPosObjects.Length + 1);
+                for (int i = 0; i < amountToSpawn; i++)
                 {
                     playerManager.SpawnAnotherPlayer(spawnPosObjects[i].transform.position, Vector3.zero, this.gameObject);
                 }

@@ -56,8 +56,8 @@ public class JobTests
         Assert.Equal("MENUScene", Slot(0).name);
         Assert.True(Slot(1).buildIndex >= 5);
         LevelManager levels = Levels;
-        Assert.Equal(new[] { true, false }, levels.levelButtons.Select(b => b.GetComponent<Button>().interactable));
-        Assert.All(levels.levelButtons, b => Assert.Equal("Grid_Forest", b.transform.parent.name));
+        Assert.Equal(new[] { true, false, false, false }, levels.levelButtons.Select(b => b.GetComponent<Button>().interactable));
+        Assert.Equal(new[] { "Grid_Forest", "Grid_Forest", "Grid_Swamp", "Grid_Swamp" }, levels.levelButtons.Select(b => b.transform.parent.name));
         Assert.Equal((true, false), (Find<Button>("ChapterButton_Forest").interactable, Find<Button>("ChapterButton_Swamp").interactable));
         levels.UIBringMenuOnScreen(true);
         levels.UIBringDownLevelSelectFromChapter(0);
@@ -301,7 +301,11 @@ public class JobTests
             chooser.ChooseLanguage(1);
             Assert.Equal(("Jouer", "Logo_FR"), (play.text, logo.sprite.name));
             Assert.Equal("Chargement...", Find<Text>("LoadingText").text);
-            Assert.Equal("Nectar : 12", Find<LanguageScriptController>("CanvasLevelSelect").GetTextFormatted("nectarCollected", new[] { "12" }));
+            LanguageScriptController script = Find<LanguageScriptController>("CanvasLevelSelect");
+            Assert.Equal("Nectar : 12", script.GetTextFormatted("nectarCollected", new[] { "12" }));
+            // A listed key that the translations don't hold yet gives the placeholder.
+            script.translationKeys = script.translationKeys.Append("bonusCollected").ToArray();
+            Assert.Equal("NO TRANSLATION", script.GetTextFormatted("bonusCollected", new[] { "3" }));
             ReloadPrefs();
             Assert.Equal(1, SecurePlayerPrefs.GetInt("active_language"));
             LanguageDictionary dictionary = new LanguageDictionary();
@@ -416,6 +420,10 @@ public class JobTests
         Game.RestartLevel();
         Assert.Equal(160f, camera.position.x);
         Game.StartGame();
+        for (int i = 0; i < 600 && camera.position.x < 190f; i++)
+            RunFrames(1);
+        // Halfway between the height markers, the linear 0-to-1 curve gives half of the 2 units.
+        Assert.Equal((camera.position.x - 180f) / 10f, Find<CameraHeightBlock>("CameraHeightBlock").GetHeight(camera.gameObject), 2);
         RunFrames(300);
         Assert.Equal(2f, camera.position.y, 1);
     }
