@@ -12,10 +12,10 @@ public class BirdEnemy : MonoBehaviour
 	private void OnTriggerEnter2D(Collider2D other)
 	{
 		// birdHasAttacked plays the attack once until EnemyReset clears it.
-		if (!(other.gameObject.tag != "Player") && !birdHasAttacked)
+		if (other.gameObject.tag == "Player" && !birdHasAttacked)
 		{
 			birdHasAttacked = true;
-			animator.SetBool("Attack", value: true);
+			animator.SetBool("Attack", true);
 		}
 	}
 
@@ -25,7 +25,7 @@ public class BirdEnemy : MonoBehaviour
 		{
 			animator.enabled = true;
 		}
-		animator.SetBool("Attack", value: false);
+		animator.SetBool("Attack", false);
 		birdHasAttacked = false;
 	}
 }

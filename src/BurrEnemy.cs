@@ -15,7 +15,7 @@ public class BurrEnemy : MonoBehaviour
 
 	private void Start()
 	{
-		startPos = base.transform.position;
+		startPos = transform.position;
 		timeBeforeFallOff = timeBeforeFallOffOrg;
 	}
 
@@ -39,7 +39,7 @@ public class BurrEnemy : MonoBehaviour
 		}
 		// Once 10 pixels below the screen bottom it is hidden and frozen. Clearing
 		// isAttachedToPlayer also stops Update until reset.
-		if (Camera.main.WorldToScreenPoint(base.gameObject.transform.position).y < -10f)
+		if (Camera.main.WorldToScreenPoint(gameObject.transform.position).y < -10f)
 		{
 			GetComponent<SpriteRenderer>().enabled = false;
 			GetComponent<Rigidbody2D>().isKinematic = true;
@@ -50,7 +50,7 @@ public class BurrEnemy : MonoBehaviour
 	private void EnemyReset()
 	{
 		// Undoes every change from attaching and falling, so the burr can stick again.
-		base.gameObject.SetActive(value: true);
+		gameObject.SetActive(true);
 		GetComponent<SpriteRenderer>().enabled = true;
 		fixedJointBurr2D.connectedBody = null;
 		GetComponent<CircleCollider2D>().enabled = true;
@@ -59,12 +59,12 @@ public class BurrEnemy : MonoBehaviour
 		fixedJointBurr2D.enabled = false;
 		isAttachedToPlayer = false;
 		timeBeforeFallOff = timeBeforeFallOffOrg;
-		base.transform.position = startPos;
+		transform.position = startPos;
 	}
 
 	private void OnTriggerEnter2D(Collider2D other)
 	{
-		if (!(other.gameObject.tag != "Player"))
+		if (other.gameObject.tag == "Player")
 		{
 			isAttachedToPlayer = true;
 			fixedJointBurr2D.enabled = true;
@@ -74,7 +74,7 @@ public class BurrEnemy : MonoBehaviour
 			GetComponent<Rigidbody2D>().isKinematic = false;
 			// The offset at contact keeps the burr where it touched rather than snapping to the
 			// bee's centre.
-			fixedJointBurr2D.connectedAnchor = base.gameObject.transform.position - other.gameObject.transform.position;
+			fixedJointBurr2D.connectedAnchor = gameObject.transform.position - other.gameObject.transform.position;
 		}
 	}
 }

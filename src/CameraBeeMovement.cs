@@ -56,7 +56,7 @@ public class CameraBeeMovement : MonoBehaviour
 			}
 			if (cameraHeightBlock != null)
 			{
-				transform.position = Vector3.Lerp(transform.position, new Vector3(transform.position.x, cameraHeightBlock.GetHeight(base.gameObject), transform.position.z), speedOfFollowFurthestBee * Time.deltaTime * 50f);
+				transform.position = Vector3.Lerp(transform.position, new Vector3(transform.position.x, cameraHeightBlock.GetHeight(gameObject), transform.position.z), speedOfFollowFurthestBee * Time.deltaTime * 50f);
 			}
 			if (Input.GetKeyUp(KeyCode.C))
 			{
@@ -95,7 +95,7 @@ public class CameraBeeMovement : MonoBehaviour
 			cameraHeightBlock = other.gameObject.GetComponent<CameraHeightBlock>();
 			if (SnapToNewValues)
 			{
-				transform.position = new Vector3(transform.position.x, cameraHeightBlock.GetHeight(base.gameObject), transform.position.z);
+				transform.position = new Vector3(transform.position.x, cameraHeightBlock.GetHeight(gameObject), transform.position.z);
 			}
 		}
 		if (other.gameObject.tag == "CameraZoomBlock")

@@ -30,8 +30,8 @@ public class CrawlSpiderEnemy : MonoBehaviour
 	private void Start()
 	{
 		playerManager = GameObject.Find("PlayerManager").GetComponent<PlayerManager>();
-		startPos = base.transform.position;
-		startRot = base.transform.rotation;
+		startPos = transform.position;
+		startRot = transform.rotation;
 		spiderSpriteRenderer.flipY = flipSpider;
 		if (flipSpider)
 		{
@@ -44,7 +44,7 @@ public class CrawlSpiderEnemy : MonoBehaviour
 		// When useTriggerBox is set, distance never activates the spider; only
 		// TurnOnSpiderFromTriggerBox does. Bees left is checked before asking for the furthest
 		// one.
-		if (playerManager.AreThereAnyBeesLeft() && Vector3.Distance(playerManager.GetFurthestBee().transform.position, base.transform.position) < distanceToActiviate && !crawlForwardToAttack && !useTriggerBox)
+		if (playerManager.AreThereAnyBeesLeft() && Vector3.Distance(playerManager.GetFurthestBee().transform.position, transform.position) < distanceToActiviate && !crawlForwardToAttack && !useTriggerBox)
 		{
 			crawlForwardToAttack = true;
 		}
@@ -70,10 +70,10 @@ public class CrawlSpiderEnemy : MonoBehaviour
 		// A ray that misses within 5 units adds a zero normal, shortening the average.
 		Vector3 vector = (raycastHit2D.normal + raycastHit2D2.normal + raycastHit2D3.normal + raycastHit2D4.normal) / 4f;
 		// strengthOfSnap is the fraction turned toward the surface each frame.
-		base.transform.up = Vector3.Lerp(base.transform.up, vector * num, strengthOfSnap);
+		transform.up = Vector3.Lerp(transform.up, vector * num, strengthOfSnap);
 		// Moves along its own left, so it follows the surface it is aligned to. enemyDeltaTime
 		// scales the speed.
-		base.transform.Translate(-Vector3.right * Time.deltaTime * enemyDeltaTime * speedOfForwardCrawl);
+		transform.Translate(-Vector3.right * Time.deltaTime * enemyDeltaTime * speedOfForwardCrawl);
 	}
 
 	public void TurnOnSpiderFromTriggerBox()
@@ -91,8 +91,8 @@ public class CrawlSpiderEnemy : MonoBehaviour
 	/// </summary>
 	private void EnemyReset()
 	{
-		base.transform.position = startPos;
-		base.transform.rotation = startRot;
+		transform.position = startPos;
+		transform.rotation = startRot;
 		crawlForwardToAttack = false;
 		crawlSound.Stop();
 	}

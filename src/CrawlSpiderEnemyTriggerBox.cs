@@ -8,7 +8,7 @@ public class CrawlSpiderEnemyTriggerBox : MonoBehaviour
 	private void OnTriggerEnter2D(Collider2D other)
 	{
 		// trapActive fires the spider only once until EnemyReset.
-		if (!trapActive && !(other.gameObject.tag != "Player"))
+		if (!trapActive && other.gameObject.tag == "Player")
 		{
 			spiderToActivate.TurnOnSpiderFromTriggerBox();
 			trapActive = true;

@@ -21,7 +21,7 @@ public class DragonFlyEnemy : MonoBehaviour
 
 	private void Start()
 	{
-		startPos = base.transform.position;
+		startPos = transform.position;
 		playerManager = GameObject.Find("PlayerManager").GetComponent<PlayerManager>();
 		achievementManager = GameObject.Find("AchievementManager").GetComponent<AchievementManager>();
 	}
@@ -31,7 +31,7 @@ public class DragonFlyEnemy : MonoBehaviour
 		if (!flyForwardToAttack)
 		{
 			// Distance check first; the raycast only runs when a bee is near.
-			if (playerManager.AreThereAnyBeesLeft() && Vector3.Distance(playerManager.GetClosestBee(base.transform.position).transform.position, base.transform.position) < visionLength)
+			if (playerManager.AreThereAnyBeesLeft() && Vector3.Distance(playerManager.GetClosestBee(transform.position).transform.position, transform.position) < visionLength)
 			{
 				// The ray starts 5 units ahead along -right. Only the first collider hit counts,
 				// so anything in between blocks sight of a bee.
@@ -39,17 +39,17 @@ public class DragonFlyEnemy : MonoBehaviour
 				if (raycastHit2D.collider != null && raycastHit2D.collider.gameObject.tag == "Player")
 				{
 					flyForwardToAttack = true;
-					animatorDragonFly.SetBool("Attack", value: true);
-					animatorDragonFlyFrames.SetBool("Attack", value: true);
+					animatorDragonFly.SetBool("Attack", true);
+					animatorDragonFlyFrames.SetBool("Attack", true);
 					dragonFlyIdel.Stop();
 					dragonFlyAttack.Play();
 					achievementManager.AlertEnemyAchivement();
 				}
 			}
 		}
-		else if (Vector3.Distance(startPos, base.transform.position) < maxDistanceToTravel)
+		else if (Vector3.Distance(startPos, transform.position) < maxDistanceToTravel)
 		{
-			base.transform.Translate(-Vector3.right * Time.deltaTime * speedOfForwardAttack * enemyDeltaTime);
+			transform.Translate(-Vector3.right * Time.deltaTime * speedOfForwardAttack * enemyDeltaTime);
 		}
 	}
 
@@ -66,14 +66,14 @@ public class DragonFlyEnemy : MonoBehaviour
 	private void EnemyReset()
 	{
 		// Restores the idle animation and sound so the attack can trigger again.
-		base.transform.position = startPos;
+		transform.position = startPos;
 		flyForwardToAttack = false;
 		if (!animatorDragonFly.enabled)
 		{
 			animatorDragonFly.enabled = true;
 		}
-		animatorDragonFly.SetBool("Attack", value: false);
-		animatorDragonFlyFrames.SetBool("Attack", value: false);
+		animatorDragonFly.SetBool("Attack", false);
+		animatorDragonFlyFrames.SetBool("Attack", false);
 		dragonFlyIdel.Play();
 		dragonFlyAttack.Stop();
 	}

@@ -13,18 +13,18 @@ public class EnemyMantis : MonoBehaviour
 	{
 		// Zero when still. A 0.01 change in rotation z over 0.02 s gives 0.01 / 0.02 * 50 = 25.
 		speedOfRoation = 0f;
-		if (lastRotation != base.transform.rotation.z)
+		if (lastRotation != transform.rotation.z)
 		{
-			speedOfRoation = (base.transform.rotation.z - lastRotation) / Time.deltaTime * 50f;
+			speedOfRoation = (transform.rotation.z - lastRotation) / Time.deltaTime * 50f;
 		}
-		lastRotation = base.transform.rotation.z;
+		lastRotation = transform.rotation.z;
 	}
 
 	private void OnCollisionEnter2D(Collision2D other)
 	{
 		// Only a moving mantis pushes bees: contact normal times |speedOfRoation| times
 		// powerOfHit.
-		if (!(other.gameObject.tag != "Player") && speedOfRoation != 0f)
+		if (other.gameObject.tag == "Player" && speedOfRoation != 0f)
 		{
 			other.gameObject.GetComponent<Rigidbody2D>().AddForce(other.contacts[0].normal * Mathf.Abs(speedOfRoation) * powerOfHit);
 		}
