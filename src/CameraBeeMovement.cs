@@ -47,11 +47,11 @@ public class CameraBeeMovement : MonoBehaviour
 			}
 			if (playerManager.GetFurthestBee() != null)
 			{
-				float x = playerManager.GetFurthestBee().transform.position.x + cameraOffsetFollow;
+				float followX = playerManager.GetFurthestBee().transform.position.x + cameraOffsetFollow;
 				// Follows forward only; the camera never moves back toward a bee behind it.
-				if (transform.position.x < x)
+				if (transform.position.x < followX)
 				{
-					transform.position = Vector3.Lerp(transform.position, new Vector3(x, transform.position.y, transform.position.z), speedOfFollowFurthestBee * Time.deltaTime * 50f);
+					transform.position = Vector3.Lerp(transform.position, new Vector3(followX, transform.position.y, transform.position.z), speedOfFollowFurthestBee * Time.deltaTime * 50f);
 				}
 			}
 			if (cameraHeightBlock != null)
@@ -76,10 +76,10 @@ public class CameraBeeMovement : MonoBehaviour
 		GetComponent<BoxCollider>().enabled = true;
 		// Cleared so an old height block stops steering unless one is found nearby.
 		cameraHeightBlock = null;
-		Collider[] array = Physics.OverlapSphere(transform.position, 3.5f);
-		for (int i = 0; i < array.Length; i++)
+		Collider[] nearbyColliders = Physics.OverlapSphere(transform.position, 3.5f);
+		for (int i = 0; i < nearbyColliders.Length; i++)
 		{
-			ColliderSetValuesToCamera(array[i], SnapToNewValues: true);
+			ColliderSetValuesToCamera(nearbyColliders[i], SnapToNewValues: true);
 		}
 		achievementManager.ResetFlyDistanceAchievementProgress();
 	}

@@ -15,9 +15,9 @@ public class CameraFOVAutoAdjust : MonoBehaviour
 	{
 		// Narrower screens get a wider FOV. 16:9 adds 0, 4:3 adds 14, and 1.5 adds about 8.7.
 		// Screens wider than 16:9 narrow it.
-		float num = wideScreenAspect - fourByThreeAspect;
-		float num2 = (wideScreenAspect - cameraToChangeFOV.aspect) / num;
-		cameraToChangeFOV.fieldOfView += num2 * iPadGoalMultiplier;
+		float aspectRange = wideScreenAspect - fourByThreeAspect;
+		float aspectProgress = (wideScreenAspect - cameraToChangeFOV.aspect) / aspectRange;
+		cameraToChangeFOV.fieldOfView += aspectProgress * iPadGoalMultiplier;
 	}
 
 	private void Update()

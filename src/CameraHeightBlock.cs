@@ -22,15 +22,15 @@ public class CameraHeightBlock : MonoBehaviour
 	{
 		// Progress from the start marker x to the end marker x, 0 to 1. The markers must differ in
 		// x. Outside that range the end heights are returned.
-		float num = (Camera.transform.position.x - startLevelPos) / (endLevelPos - startLevelPos);
-		if (num > 1f)
+		float progress = (Camera.transform.position.x - startLevelPos) / (endLevelPos - startLevelPos);
+		if (progress > 1f)
 		{
 			return endHeight;
 		}
-		if (num < 0f)
+		if (progress < 0f)
 		{
 			return startHeight;
 		}
-		return Mathf.Lerp(startHeight, endHeight, animationCurve.Evaluate(num));
+		return Mathf.Lerp(startHeight, endHeight, animationCurve.Evaluate(progress));
 	}
 }

@@ -58,19 +58,19 @@ public class CrawlSpiderEnemy : MonoBehaviour
 			crawlSound.Play();
 		}
 		// A flipped spider's up points away from the surface normal.
-		int num = 1;
+		int upDirection = 1;
 		if (flipSpider)
 		{
-			num = -1;
+			upDirection = -1;
 		}
-		RaycastHit2D raycastHit2D = Physics2D.Raycast(anchor1.gameObject.transform.position, -anchor1.gameObject.transform.up, 5f, layerMask);
-		RaycastHit2D raycastHit2D2 = Physics2D.Raycast(anchor2.gameObject.transform.position, -anchor2.gameObject.transform.up, 5f, layerMask);
-		RaycastHit2D raycastHit2D3 = Physics2D.Raycast(anchor3.gameObject.transform.position, -anchor3.gameObject.transform.up, 5f, layerMask);
-		RaycastHit2D raycastHit2D4 = Physics2D.Raycast(anchor4.gameObject.transform.position, -anchor4.gameObject.transform.up, 5f, layerMask);
+		RaycastHit2D anchor1Hit = Physics2D.Raycast(anchor1.gameObject.transform.position, -anchor1.gameObject.transform.up, 5f, layerMask);
+		RaycastHit2D anchor2Hit = Physics2D.Raycast(anchor2.gameObject.transform.position, -anchor2.gameObject.transform.up, 5f, layerMask);
+		RaycastHit2D anchor3Hit = Physics2D.Raycast(anchor3.gameObject.transform.position, -anchor3.gameObject.transform.up, 5f, layerMask);
+		RaycastHit2D anchor4Hit = Physics2D.Raycast(anchor4.gameObject.transform.position, -anchor4.gameObject.transform.up, 5f, layerMask);
 		// A ray that misses within 5 units adds a zero normal, shortening the average.
-		Vector3 vector = (raycastHit2D.normal + raycastHit2D2.normal + raycastHit2D3.normal + raycastHit2D4.normal) / 4f;
+		Vector3 averageNormal = (anchor1Hit.normal + anchor2Hit.normal + anchor3Hit.normal + anchor4Hit.normal) / 4f;
 		// strengthOfSnap is the fraction turned toward the surface each frame.
-		transform.up = Vector3.Lerp(transform.up, vector * num, strengthOfSnap);
+		transform.up = Vector3.Lerp(transform.up, averageNormal * upDirection, strengthOfSnap);
 		// Moves along its own left, so it follows the surface it is aligned to. enemyDeltaTime
 		// scales the speed.
 		transform.Translate(-Vector3.right * Time.deltaTime * enemyDeltaTime * speedOfForwardCrawl);

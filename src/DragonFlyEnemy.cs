@@ -35,8 +35,8 @@ public class DragonFlyEnemy : MonoBehaviour
 			{
 				// The ray starts 5 units ahead along -right. Only the first collider hit counts,
 				// so anything in between blocks sight of a bee.
-				RaycastHit2D raycastHit2D = Physics2D.Raycast(animatorDragonFly.gameObject.transform.position + -animatorDragonFly.gameObject.transform.right * 5f, -animatorDragonFly.gameObject.transform.right, visionLength);
-				if (raycastHit2D.collider != null && raycastHit2D.collider.gameObject.tag == "Player")
+				RaycastHit2D sightHit = Physics2D.Raycast(animatorDragonFly.gameObject.transform.position + -animatorDragonFly.gameObject.transform.right * 5f, -animatorDragonFly.gameObject.transform.right, visionLength);
+				if (sightHit.collider != null && sightHit.collider.gameObject.tag == "Player")
 				{
 					flyForwardToAttack = true;
 					animatorDragonFly.SetBool("Attack", true);

@@ -51,8 +51,8 @@ public class LanguageXMLLoader
     {
         System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(LanguageXMLLoader));
         // Deserialize returns null through the as-cast if the root is some other type.
-        using (System.IO.MemoryStream rea = new System.IO.MemoryStream(_fileData))
-            return serializer.Deserialize(rea) as LanguageXMLLoader;
+        using (System.IO.MemoryStream stream = new System.IO.MemoryStream(_fileData))
+            return serializer.Deserialize(stream) as LanguageXMLLoader;
     }
 }
 
