@@ -23,7 +23,7 @@ public class CameraFOVAutoAdjust : MonoBehaviour
 	private void Update()
 	{
 		// Pins the barriers to the top and bottom screen edges, 10 units deep, every frame.
-		levelBarrierTop.transform.position = Camera.main.ScreenToWorldPoint(new Vector3((float)Camera.main.pixelWidth / 2f, Camera.main.pixelHeight, 10f));
-		levelBarrierBottem.transform.position = Camera.main.ScreenToWorldPoint(new Vector3((float)Camera.main.pixelWidth / 2f, 0f, 10f));
+		levelBarrierTop.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Camera.main.pixelWidth / 2f, Camera.main.pixelHeight, 10f));
+		levelBarrierBottem.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Camera.main.pixelWidth / 2f, 0f, 10f));
 	}
 }

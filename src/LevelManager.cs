@@ -23,7 +23,7 @@ public class LevelManager : MonoBehaviour
         // tutorial.
         for (int i = levelStartOffset; i < maxLevelsInGame + 1; i++)
         {
-            GameObject TempObject = (GameObject)Instantiate(levelSelectButton);
+            GameObject TempObject = Instantiate(levelSelectButton);
             // chapterMenu must be sorted by ascending chapterMaxLevels, because each index i goes
             // under the chapter whose lower bound it has just reached.
             for (int j = 0; j < chapterMenu.Length-1; j++)

@@ -25,7 +25,7 @@ public class ObjectPooler : MonoBehaviour
         playerManager = GameObject.Find("PlayerManager").GetComponent<PlayerManager>();
         for (int i = 0; i < pooledAmount; i++)
         {
-            GameObject tempObject = (GameObject)Instantiate(pooledObject);
+            GameObject tempObject = Instantiate(pooledObject);
             tempObject.transform.SetParent(transform);
             tempObject.transform.position = new Vector3(0, 50, 0);
             if (isPlayerPooler)
@@ -59,7 +59,7 @@ public class ObjectPooler : MonoBehaviour
 
         if (canGrowObjectAmount)
         {
-            GameObject tempObject = (GameObject)Instantiate(pooledObject);
+            GameObject tempObject = Instantiate(pooledObject);
             tempObject.transform.SetParent(transform);
             tempObject.transform.position = new Vector3(0, 50, 0);
             if (isPlayerPooler)

@@ -37,11 +37,11 @@ public class PlayerMagnetForce : MonoBehaviour {
                 }
             }
 
-            magnetPointAverage = magnetPointAverage / (float)numOfPoints;
+            magnetPointAverage = magnetPointAverage / numOfPoints;
             float distanceFromPoint = Vector3.Distance(magnetPointAverage, transform.position);
             // Force grows with distance and shrinks with more partners: 2 partners, 4 units away
             // gives 4 / 2 * 250 = 500.
-            distanceFromPoint = distanceFromPoint / (float)numOfPoints;
+            distanceFromPoint = distanceFromPoint / numOfPoints;
             distanceFromPoint *= 250;
 
             if(numOfPoints != 0)
