@@ -108,34 +108,33 @@ public class FieldGuideManager : MonoBehaviour
     //return true if enemy item needs to be viewed
     public bool EnemyItemNeedsToBeViewed()
     {
-        // Despite the name, this becomes true when any enemy entry is in state 2, unlocked and
-        // unviewed.
-        bool ItemIsLocked = false;
+        // True when any enemy entry is in state 2, unlocked and unviewed.
+        bool ItemNeedsToBeViewed = false;
 
         //go through each item
         for (int i = 0; i < maxAmountOfEnemies; i++)
         {
             //get the prefs of the dictionary,  check to see if it has been unlocked
             if (SecurePlayerPrefs.GetInt ("DictionaryObjectState" + enemyKeyword + enemyKeyList [i]) == 2)
-                ItemIsLocked = true;
+                ItemNeedsToBeViewed = true;
         }
-        return ItemIsLocked;
+        return ItemNeedsToBeViewed;
     }
 
     //return true if flower item is needs to be viewed
     public bool FlowerItemNeedsToBeViewed()
     {
         // Same as for enemies: true when any plant entry is in state 2.
-        bool ItemIsLocked = false;
+        bool ItemNeedsToBeViewed = false;
         
         //go through each item
         for (int i = 0; i < maxAmountOfFlowers; i++)
         {
             //get the prefs of the dictionary, check to see if it has been unlocked
             if (SecurePlayerPrefs.GetInt ("DictionaryObjectState" + flowerKeyword + plantKeyList [i]) == 2)
-                ItemIsLocked = true;
+                ItemNeedsToBeViewed = true;
         }
-        return ItemIsLocked;
+        return ItemNeedsToBeViewed;
     }
 
     //checks whether the entire field guide is unlocked
