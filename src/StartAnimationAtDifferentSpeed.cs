@@ -31,7 +31,6 @@ public class StartAnimationAtDifferentSpeed : MonoBehaviour
     /// </summary>
     public void SetTimeOfAnimation()
     {
-        AnimatorStateInfo startAnimation = GetComponent<Animator>().GetCurrentAnimatorStateInfo(0);
         GetComponent<Animator>().speed = animationSpeed;
     }
 
